@@ -182,7 +182,7 @@ public class ScenarioScoreRecord
 	/// </summary>
 	public ScenarioScoreRecord(object obj) {
 		Dictionary<string, object> dic = (Dictionary<string, object>)obj;
-		ScenarioMultiplier = (int)dic["ScenarioMultiplier"];
+		ScenarioMultiplier = System.Convert.ToSingle(dic["ScenarioMultiplier"]);
 		object o = dic["relBallPositionX"];
 		if (o.GetType ().ToString().ToLower ().Contains ("double"))
 			relBallPositionX = (float)(double)(o);

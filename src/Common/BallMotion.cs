@@ -1,0 +1,5 @@
+public enum BallMotion
+{
+	Airborne,
+	Rolling
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Common base of the game's behaviours; Unity calls their own messages.
+/// </summary>
+public class BaseBehaviour : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// A defender placed in a shot scenario.
+/// </summary>
+[System.Serializable]
+public class DefenderData
+{
+	public Vector3 position;
+}

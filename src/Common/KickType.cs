@@ -1,0 +1,5 @@
+public enum KickType
+{
+	Volley,
+	Ground
+}

@@ -1,0 +1,6 @@
+public enum MultiplayerMatchResult
+{
+	Lost,
+	Won,
+	Tied
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Where PlayerModelAligner puts the player model.
+/// </summary>
+public enum PositionMode
+{
+	SinglePlayer,
+	Multiplayer
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Career stages, in the order they unlock.
+/// </summary>
+public enum Stage
+{
+	Junior,
+	Amateur,
+	Pro
+}

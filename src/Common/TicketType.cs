@@ -1,0 +1,6 @@
+public enum TicketType
+{
+	Bronze,
+	Silver,
+	Gold
+}

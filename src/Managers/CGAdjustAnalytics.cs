@@ -1,0 +1,7 @@
+public static class CGAdjustAnalytics
+{
+	public static void SendCustomEvent(string inEventToken)
+	{
+		Adjust.TrackEvent(inEventToken);
+	}
+}

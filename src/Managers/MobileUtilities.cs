@@ -1,0 +1,7 @@
+public static class MobileUtilities
+{
+	public static bool IsAppInstalled(string inBundleIdentifier)
+	{
+		return InstalledApps.IsInstalled(inBundleIdentifier);
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Puts the player model at the anchor of a PositionMode: _ModeAnchors[(int)mode].
+/// </summary>
+public class PlayerModelAligner : Singleton<PlayerModelAligner>
+{
+	public Transform[] _ModeAnchors = new Transform[0];
+
+	PositionMode mPositionMode;
+
+	public PositionMode pPositionMode { get { return mPositionMode; } }
+
+	void Awake()
+	{
+		RegisterSingleton(this);
+	}
+
+	public void SetPositionMode(PositionMode inMode)
+	{
+		mPositionMode = inMode;
+		int index = (int)inMode;
+		if (index < _ModeAnchors.Length && _ModeAnchors[index] != null)
+		{
+			transform.position = _ModeAnchors[index].position;
+			transform.rotation = _ModeAnchors[index].rotation;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The career map screen.
+/// </summary>
+public class CareerMapPanel : GuiPanel
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The in-match pause screen.
+/// </summary>
+public class PauseMenu : GuiPanel
+{
+}

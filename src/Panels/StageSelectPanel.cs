@@ -1,0 +1,6 @@
+/// <summary>
+/// The stage picker screen.
+/// </summary>
+public class StageSelectPanel : GuiPanel
+{
+}

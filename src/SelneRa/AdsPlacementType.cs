@@ -1,0 +1,4 @@
+namespace SelneRa
+{
+	public enum AdsPlacementType { Banner, Interstitial, Video }
+}

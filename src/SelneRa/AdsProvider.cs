@@ -1,0 +1,4 @@
+namespace SelneRa
+{
+	public enum AdsProvider { None, Domob }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the audio toolkit's AudioObject: not the toolkit; one playing sound, tracked by AudioController.
+public class AudioObject
+{
+	public readonly string audioID;
+	public readonly AudioCategory category;
+	public float volume = 1f;
+
+	float mFadeOut = -1f;
+	float mFadeLength;
+	bool mPlaying = true;
+
+	public AudioObject(string inAudioID, AudioCategory inCategory)
+	{
+		audioID = inAudioID;
+		category = inCategory;
+	}
+
+	public bool IsPlaying() { return mPlaying; }
+
+	public void Stop() { Stop(0f); }
+
+	// Fades the volume out over fadeOutLength seconds, then stops.
+	public void Stop(float fadeOutLength)
+	{
+		if (fadeOutLength <= 0f)
+			mPlaying = false;
+		else if (mFadeOut < 0f || fadeOutLength < mFadeOut)
+			mFadeOut = mFadeLength = fadeOutLength;
+	}
+
+	// Called each frame by AudioController.
+	internal void Advance(float deltaTime)
+	{
+		if (!mPlaying || mFadeOut < 0f)
+			return;
+		mFadeOut -= deltaTime;
+		volume = mFadeOut > 0f ? mFadeOut / mFadeLength : 0f;
+		if (mFadeOut <= 0f)
+			mPlaying = false;
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Facebook SDK (Facebook.Unity.ILoginResult): not the service.
+namespace Facebook.Unity
+{
+	public interface ILoginResult : IResult
+	{
+		AccessToken AccessToken { get; }
+	}
+}

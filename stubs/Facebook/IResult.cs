@@ -1,0 +1,13 @@
+// Stand-in for the Facebook SDK (Facebook.Unity.IResult): not the service.
+using System.Collections.Generic;
+
+namespace Facebook.Unity
+{
+	public interface IResult
+	{
+		string Error { get; }
+		IDictionary<string, object> ResultDictionary { get; }
+		string RawResult { get; }
+		bool Cancelled { get; }
+	}
+}

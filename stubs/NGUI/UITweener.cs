@@ -1,0 +1,55 @@
+// Stand-in for NGUI (UITweener): not the UI toolkit; just enough for the game's scripts to run.
+using UnityEngine;
+
+public abstract class UITweener : MonoBehaviour
+{
+	public float duration = 1f;
+	public GameObject eventReceiver;
+	public string callWhenFinished;
+
+	float mFactor;
+	int mDirection = 1;
+
+	public float tweenFactor { get { return mFactor; } }
+
+	// Plays while enabled: the factor runs 0..1 (or back) over duration seconds of game time.
+	protected virtual void Update()
+	{
+		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
+		bool finished = mDirection > 0 ? mFactor >= 1f : mFactor <= 0f;
+		mFactor = Mathf.Clamp01(mFactor);
+		OnUpdate(mFactor);
+
+		if (finished)
+		{
+			enabled = false;
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	public void Play(bool forward)
+	{
+		mDirection = forward ? 1 : -1;
+		enabled = true;
+	}
+
+	public void PlayForward() { Play(true); }
+
+	public void PlayReverse() { Play(false); }
+
+	// Back to the start of the current direction, showing the start value.
+	public void ResetToBeginning()
+	{
+		mFactor = mDirection > 0 ? 0f : 1f;
+		OnUpdate(mFactor);
+	}
+
+	// Older NGUI name of ResetToBeginning.
+	public void ResetTween()
+	{
+		ResetToBeginning();
+	}
+
+	protected abstract void OnUpdate(float factor);
+}

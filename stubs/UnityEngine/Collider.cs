@@ -1,0 +1,12 @@
+// Stand-in for Unity's engine (UnityEngine.Collider): not the engine; just enough for the game's scripts to run.
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+
+		// The Rigidbody on this object or its parents.
+		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+	}
+}
