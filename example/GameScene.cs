@@ -11,6 +11,7 @@ public class GameScene
 	public StateMachine pStateMachine;
 	public MatchSelectPanel pMatchSelectPanel;
 	public MatchLogic pMatch;
+	public UiTournamentMenu pTournamentMenu;
 
 	public static GameScene Load(States inStartState)
 	{
@@ -46,6 +47,9 @@ public class GameScene
 		}
 		scene.pMatchSelectPanel._BackButton = Child(scene.pMatchSelectPanel.gameObject, "Button - Back").AddComponent<UIButton>();
 		CareerMapPanel map = Panel<CareerMapPanel>(gui._StatePanels, "Panel - Career Map");
+		UiFriendChallengeNotification alert = Child(map.gameObject, "Alert - Challenges").AddComponent<UiFriendChallengeNotification>();
+		alert._Text = Child(alert.gameObject, "Label").AddComponent<UILabel>();
+		alert.gameObject.SetActive(false);
 		PauseMenu pause = Panel<PauseMenu>(gui._OverlayPanels, "Panel - Pause");
 		StageSelectPanel stagePanel = Panel<StageSelectPanel>(gui._StatePanels, "Panel - Stage Select");
 		UiPlayWithFriends friends = Child(gui._StatePanels.gameObject, "Panel - Play With Friends").AddComponent<UiPlayWithFriends>();
@@ -53,6 +57,17 @@ public class GameScene
 		friends._FriendsTab = Child(friends.gameObject, "Tab - Friends");
 		friends._BackButton = Child(friends.gameObject, "Button - Friends Back").AddComponent<UIButton>();
 		friends.Hide(false);
+		UiTournament tournament = Panel<UiTournament>(gui._StatePanels, "Panel - Tournament");
+		tournament._PlayerTemplateWidget = PrefabParts.LeaderboardRow(tournament.gameObject, "Row - Player").gameObject;
+		tournament._NewRankWidget = Child(tournament.gameObject, "New Rank");
+		UiTournamentMenu board = scene.pTournamentMenu = Child(tournament.gameObject, "Leaderboard").AddComponent<UiTournamentMenu>();
+		board._TournamentUI = tournament;
+		board._ScrollView = Child(board.gameObject, "Scroll View").AddComponent<UIScrollView>();
+		board._TemplateWidget = PrefabParts.LeaderboardRow(board.gameObject, "Row").gameObject;
+		board._TemplateWidget.AddComponent<CGWidget>();
+		board._TemplateWidget.SetActive(false);
+		board._UnRankedWidget = PrefabParts.LeaderboardRow(tournament.gameObject, "Row - Unranked");
+		board._UnRankedWidget.gameObject.SetActive(false);
 		AudioSettingsPanel audioPanel = Panel<AudioSettingsPanel>(gui._OverlayPanels, "Panel - Audio Settings");
 		audioPanel._Table = Child(audioPanel.gameObject, "Table").AddComponent<UITable>();
 		audioPanel._Template = Child(audioPanel.gameObject, "Slider");
@@ -78,12 +93,13 @@ public class GameScene
 		blitz._PauseMenu = pause;
 		blitz._CareerMapLogic = careerMap;
 		blitz._BlitzPreMatchLogic = preMatch;
-		states.AddComponent<PWFLogic>();
+		states.AddComponent<PWFLogic>()._Notification = alert;
 		states.AddComponent<StageSelectLogic>().stagePanel = stagePanel;
 		states.AddComponent<HomeLogic>();
 		states.SetActive(true);
 
 		GameObject managers = new GameObject("Managers");
+		managers.SetActive(false);
 		managers.AddComponent<InternetReachabilityVerifier>();
 		managers.AddComponent<ConnectivityMonitor>();
 		managers.AddComponent<FacebookManager>();
@@ -91,9 +107,12 @@ public class GameScene
 		managers.AddComponent<OneSignalWrapper>();
 		managers.AddComponent<NativeShare>();
 		managers.AddComponent<SalePromoManager>();
-		managers.AddComponent<MoreGamesManager>()._MoreGamesButton = Child(map.gameObject, "Button - More Games");
+		GameObject moreGames = Child(map.gameObject, "Button - More Games");
+		Child(moreGames, "Icon").AddComponent<UITexture>();
+		managers.AddComponent<MoreGamesManager>()._MoreGamesButton = moreGames;
 		UserNotifyManager notices = managers.AddComponent<UserNotifyManager>();
 		notices._Notifies = new UserNotify[] { managers.AddComponent<UserNotifySalePromo>(), managers.AddComponent<UserNotifySonyExperiaReward>(), managers.AddComponent<UserNotifyTournamentRewards>() };
+		managers.SetActive(true);
 
 		GameObject console = new GameObject("Console");
 		console.AddComponent<TutorialConsole>();

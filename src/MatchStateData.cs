@@ -158,7 +158,7 @@ public class MatchStateData
 				}
 			}
 			
-			return scenarioCount - 1;
+			return scenarioCount;
 		}
 	}
 	

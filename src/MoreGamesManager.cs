@@ -172,7 +172,7 @@ public class MoreGamesManager : Singleton<MoreGamesManager>
         // hidden.
         if(inEvent == ResourceEvent.COMPLETE && inObject != null && inObject is Texture)
         {
-            UITexture texture = _MoreGamesButton != null ? _MoreGamesButton.GetComponentInChildren<UITexture>() : null;
+            UITexture texture = _MoreGamesButton != null ? _MoreGamesButton.GetComponentInChildren<UITexture>(true) : null;
             if(texture != null)
             {
                 texture.mainTexture = inObject as Texture;

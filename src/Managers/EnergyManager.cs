@@ -17,11 +17,6 @@ public class EnergyManager : MonoBehaviour
 		return mInstance;
 	}
 
-	public bool pIsUnlimitedEnergy
-	{
-		get { return ServerTime.pCurrentTime < pUnlimitedEnergyEndTime; }
-	}
-
 	public DateTime pUnlimitedEnergyEndTime
 	{
 		get

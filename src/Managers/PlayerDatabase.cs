@@ -23,17 +23,6 @@ public class PlayerDatabase
 		return infos.ToArray();
 	}
 
-	// Keeps the better of the stored and the given score.
-	public void SetMatchScore(Stage inStage, int inMatchID, int inScore)
-	{
-		string key = GetScoreKey(inStage, inMatchID);
-		if (inScore > AccountManager.GetInt(key, 0))
-		{
-			AccountManager.AddData(key, inScore);
-			AccountManager.Save();
-		}
-	}
-
 	static string GetScoreKey(Stage inStage, int inMatchID)
 	{
 		return "MatchScore_" + inStage + "_" + inMatchID;

@@ -15,9 +15,6 @@ public class Countdown : MonoBehaviour
 	bool mRunning;
 	float mTimeLeft;
 
-	public bool pIsRunning { get { return mPending || mRunning; } }
-	public float pTimeLeft { get { return mTimeLeft; } }
-
 	public void StartCountDown()
 	{
 		mPending = true;

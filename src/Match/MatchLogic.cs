@@ -17,25 +17,26 @@ public class MatchLogic : MonoBehaviour
 	/// </summary>
 	public static System.Action<bool> OnClimaxActivated;
 
-	MatchData mMatchData;
 	bool mPlaying;
-
-	public MatchData pMatchData { get { return mMatchData; } }
 
 	/// <summary>
 	/// Makes inMatchData the current match with a fresh StageManager.matchStateData (a timed one
-	/// for Blitz and Challenge), starts the current round's quest, raises StageLoaded and starts
-	/// the countdown.
+	/// for Blitz and Challenge, whose HUD BlitzLogic loads), starts the current round's quest,
+	/// raises StageLoaded and starts the countdown.
 	/// </summary>
 	public void Initialize(MatchData inMatchData)
 	{
-		mMatchData = inMatchData;
 		mPlaying = true;
 		StageManager.currentStage = inMatchData.stage;
 		StageManager.currentMatch = inMatchData.id;
+		StageManager.CurrentMatchType = inMatchData.type;
 		StageManager.matchStateData = new MatchStateData(inMatchData.id, inMatchData.type);
 		if (inMatchData.type == MatchData.Type.Blitz || inMatchData.type == MatchData.Type.Challenge)
+		{
 			StageManager.matchStateData.ResetBlitzTime();
+			if (BlitzLogic.Instance != null)
+				BlitzLogic.Instance.LoadBlitzTimerPanel();
+		}
 
 		QuestManager.Instance.StartQuest(QuestManager.Instance.GetRoundData());
 
@@ -73,7 +74,6 @@ public class MatchLogic : MonoBehaviour
 		QuestManager.Instance.ClearQuest();
 		QuestTimer.pStartTimer = false;
 		StageManager.matchStateData = null;
-		mMatchData = null;
 	}
 
 	void HandleCountDownDone()

@@ -7,10 +7,6 @@ public class PlayerModelAligner : Singleton<PlayerModelAligner>
 {
 	public Transform[] _ModeAnchors = new Transform[0];
 
-	PositionMode mPositionMode;
-
-	public PositionMode pPositionMode { get { return mPositionMode; } }
-
 	void Awake()
 	{
 		RegisterSingleton(this);
@@ -18,7 +14,6 @@ public class PlayerModelAligner : Singleton<PlayerModelAligner>
 
 	public void SetPositionMode(PositionMode inMode)
 	{
-		mPositionMode = inMode;
 		int index = (int)inMode;
 		if (index < _ModeAnchors.Length && _ModeAnchors[index] != null)
 		{

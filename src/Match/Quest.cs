@@ -5,8 +5,6 @@ public class Quest
 {
 	protected RoundData mCurrentQuest;
 
-	public RoundData pCurrentQuest { get { return mCurrentQuest; } }
-
 	public virtual void OnAccepted(RoundData inQuest)
 	{
 		mCurrentQuest = inQuest;

@@ -15,10 +15,6 @@ public class RoundData : QuestRoundData
 	int mGoals;
 
 	public List<ScenarioData> pScenariosData { get { return _Scenarios; } }
-	public List<ScenarioScoreRecord> pRoundScenarios { get { return mRoundScenarios; } }
-	public List<ScenarioScoreRecord> pRoundMulligans { get { return mRoundMulligans; } }
-	public List<ScenarioData> pPlayedScenarios { get { return mPlayedScenarios; } }
-	public int pGoals { get { return mGoals; } }
 
 	public void AddRoundScenario(ScenarioScoreRecord inRecord)
 	{

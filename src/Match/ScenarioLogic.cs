@@ -10,10 +10,6 @@ public class ScenarioLogic : UnityEngine.MonoBehaviour
 	/// </summary>
 	public static event System.Action<bool> OnAcceptingSwipes;
 
-	bool mAcceptingSwipes;
-
-	public bool pAcceptingSwipes { get { return mAcceptingSwipes; } }
-
 	public void StartCountdown()
 	{
 		SetAcceptingSwipes(false);
@@ -31,7 +27,6 @@ public class ScenarioLogic : UnityEngine.MonoBehaviour
 
 	public void SetAcceptingSwipes(bool inAccept)
 	{
-		mAcceptingSwipes = inAccept;
 		if (OnAcceptingSwipes != null)
 			OnAcceptingSwipes(inAccept);
 	}

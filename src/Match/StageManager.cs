@@ -93,11 +93,6 @@ public class StageManager : Singleton<StageManager>
 		mCustomMatchData = inData;
 	}
 
-	public static void ClearCustomMatchData()
-	{
-		mCustomMatchData = null;
-	}
-
 	public static MatchData GetBlitzMatchData()
 	{
 		return mBlitzMatchData;

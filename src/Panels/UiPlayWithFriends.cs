@@ -15,9 +15,6 @@ public class UiPlayWithFriends : GuiPanel
 
 	private static UiPlayWithFriends mInstance;
 
-	/// <summary>The challenges the inbox lists.</summary>
-	public List<CGChallengeData> pChallenges { get; private set; }
-
 	protected override void Awake()
 	{
 		base.Awake();
@@ -30,12 +27,11 @@ public class UiPlayWithFriends : GuiPanel
 			UIEventListener.Get(_BackButton.gameObject).onClick += (go) => OnClose();
 	}
 
-	/// <summary>Opens the screen on the named tab ("Inbox" or "Friends") with the challenges.</summary>
+	/// <summary>Opens the screen on the named tab ("Inbox" or "Friends").</summary>
 	public static void ShowUI(string inTab, List<CGChallengeData> inChallenges)
 	{
 		if(mInstance == null)
 			mInstance = FindObjectOfType<UiPlayWithFriends>();
-		mInstance.pChallenges = inChallenges;
 		mInstance._InboxTab.SetActive(inTab == "Inbox");
 		mInstance._FriendsTab.SetActive(inTab == "Friends");
 		mInstance.Show(true);

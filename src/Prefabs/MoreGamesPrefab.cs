@@ -13,7 +13,6 @@ public static class MoreGamesPrefab
 		panel._TitleLabel = PrefabParts.Child<UILabel>(root, "Label - Title");
 		panel._Description = PrefabParts.Child<UILabel>(root, "Label - Description");
 		panel._Texture = PrefabParts.Child<UITexture>(root, "Texture - Game");
-		panel._LoadingCursor = PrefabParts.Child(root, "Loading Cursor");
 		panel._InstallBtn = PrefabParts.Button(root, "Button - Install");
 		panel._BackButton = PrefabParts.Child<UIButton>(root, "Button - Back");
 		root.SetActive(true);

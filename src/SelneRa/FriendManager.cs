@@ -101,7 +101,7 @@ namespace SelneRa
 				} catch (Exception e) {
 					CGDebug.LogException (e, CGDebug.Priority.High);
 				}
-			} else if (inEvent == WebServiceEvent.COMPLETE) {
+			} else if (inEvent == WebServiceEvent.ERROR) {
 				CGDebug.LogError ("Failed to get All buddies", CGDebug.Mask.None, CGDebug.Priority.High);
 			}
 		}

@@ -7,11 +7,12 @@ using UnityEngine;
 namespace SelneRa
 {
 	/// <summary>
-	/// Game settings from GameDataConfig.xml in the content folder: one element a key, its text the value. Read once.
+	/// Game settings from GameDataConfig.xml in the content folder: one element a key, its text the value. Read once a content folder.
 	/// </summary>
 	public static class GameDataConfig
 	{
 		static Dictionary<string, string> mValues;
+		static string mPath;
 
 		public static string GetString(string inKey, string inDefault)
 		{
@@ -35,10 +36,11 @@ namespace SelneRa
 		{
 			get
 			{
-				if (mValues == null)
+				string path = Path.Combine(Application.dataPath, "GameDataConfig.xml");
+				if (mValues == null || path != mPath)
 				{
 					mValues = new Dictionary<string, string>();
-					string path = Path.Combine(Application.dataPath, "GameDataConfig.xml");
+					mPath = path;
 					if (File.Exists(path))
 					{
 						XmlDocument doc = new XmlDocument();

@@ -50,7 +50,7 @@ namespace SelneRa
 		}
 
 		/// <summary>Looks once at every watched file and calls the listeners of each that changed.</summary>
-		public static void CheckForUpdates()
+		static void CheckForUpdates()
 		{
 			foreach (string file in new List<string>(mListeners.Keys))
 			{

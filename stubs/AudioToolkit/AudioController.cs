@@ -55,18 +55,11 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 		return null;
 	}
 
-	public static bool Stop(string audioID, float fadeOutLength = 0f)
+	public static void Stop(string audioID)
 	{
-		bool found = false;
 		foreach (AudioObject audioObject in PlayingObjects())
-		{
 			if (audioObject.audioID == audioID)
-			{
-				audioObject.Stop(fadeOutLength);
-				found = true;
-			}
-		}
-		return found;
+				audioObject.Stop(0f);
 	}
 
 	public static void StopAll(float fadeOutLength = 0f)

@@ -3,10 +3,8 @@ public class AudioObject
 {
 	public readonly string audioID;
 	public readonly AudioCategory category;
-	public float volume = 1f;
 
 	float mFadeOut = -1f;
-	float mFadeLength;
 	bool mPlaying = true;
 
 	public AudioObject(string inAudioID, AudioCategory inCategory)
@@ -17,15 +15,13 @@ public class AudioObject
 
 	public bool IsPlaying() { return mPlaying; }
 
-	public void Stop() { Stop(0f); }
-
-	// Fades the volume out over fadeOutLength seconds, then stops.
+	// Fades out over fadeOutLength seconds, then stops.
 	public void Stop(float fadeOutLength)
 	{
 		if (fadeOutLength <= 0f)
 			mPlaying = false;
 		else if (mFadeOut < 0f || fadeOutLength < mFadeOut)
-			mFadeOut = mFadeLength = fadeOutLength;
+			mFadeOut = fadeOutLength;
 	}
 
 	// Called each frame by AudioController.
@@ -34,7 +30,6 @@ public class AudioObject
 		if (!mPlaying || mFadeOut < 0f)
 			return;
 		mFadeOut -= deltaTime;
-		volume = mFadeOut > 0f ? mFadeOut / mFadeLength : 0f;
 		if (mFadeOut <= 0f)
 			mPlaying = false;
 	}

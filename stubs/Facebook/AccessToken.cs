@@ -3,15 +3,13 @@ namespace Facebook.Unity
 {
 	public class AccessToken
 	{
-		public AccessToken(string userId, string tokenString)
+		public AccessToken(string userId)
 		{
 			UserId = userId;
-			TokenString = tokenString;
 		}
 
 		public static AccessToken CurrentAccessToken { get; internal set; }
 
 		public string UserId { get; private set; }
-		public string TokenString { get; private set; }
 	}
 }

@@ -13,7 +13,6 @@ namespace Facebook.Unity
 		static string mUserName;
 		static Dictionary<string, string> mFriends = new Dictionary<string, string>();
 
-		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn { get; private set; }
 
 		// Names of the app events logged, in order.
@@ -34,7 +33,6 @@ namespace Facebook.Unity
 
 		public static void Init(Action onInit = null)
 		{
-			IsInitialized = true;
 			if (onInit != null)
 				onInit();
 		}
@@ -47,9 +45,8 @@ namespace Facebook.Unity
 			else
 			{
 				IsLoggedIn = true;
-				AccessToken.CurrentAccessToken = new AccessToken(mUserId, Guid.NewGuid().ToString("N"));
-				result = new FBResult(JsonConvert.SerializeObject(new Dictionary<string, string> { { "user_id", mUserId }, { "access_token", AccessToken.CurrentAccessToken.TokenString } }));
-				result.AccessToken = AccessToken.CurrentAccessToken;
+				AccessToken.CurrentAccessToken = new AccessToken(mUserId);
+				result = new FBResult(JsonConvert.SerializeObject(new Dictionary<string, string> { { "user_id", mUserId }, { "access_token", Guid.NewGuid().ToString("N") } }));
 			}
 			if (callback != null)
 				callback(result);

@@ -29,7 +29,6 @@ namespace Facebook.Unity
 		public long ErrorCode { get; private set; }
 		// Top-level fields of RawResult.
 		public IDictionary<string, object> ResultDictionary { get; private set; }
-		public AccessToken AccessToken { get; internal set; }
 
 		public static FBResult Cancel()
 		{

@@ -3,6 +3,5 @@ namespace Facebook.Unity
 {
 	public interface ILoginResult : IResult
 	{
-		AccessToken AccessToken { get; }
 	}
 }

@@ -9,7 +9,7 @@ public class InternetReachabilityVerifier : MonoBehaviour
 
 	public delegate void StatusChangedDelegate(Status newStatus);
 
-	static readonly HttpClient mClient = new HttpClient { Timeout = TimeSpan.FromSeconds(1) };
+	static readonly HttpClient mClient = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
 	public static InternetReachabilityVerifier Instance { get; private set; }
 
@@ -30,9 +30,11 @@ public class InternetReachabilityVerifier : MonoBehaviour
 		}
 	}
 
+	// The first one stays the instance (a copy on a later object does not replace it).
 	void Awake()
 	{
-		Instance = this;
+		if (Instance == null)
+			Instance = this;
 	}
 
 	void Start()

@@ -44,8 +44,6 @@ public class OneSignal
 
 	// The builder of the last completed init (null before EndInit).
 	public static UnityBuilder Builder { get; private set; }
-	public static LOG_LEVEL LogLevel = LOG_LEVEL.NONE;
-	public static LOG_LEVEL VisualLogLevel = LOG_LEVEL.NONE;
 	public static Dictionary<string, string> Tags = new Dictionary<string, string>();
 
 	// This device's push player id, made on first use.
@@ -58,10 +56,9 @@ public class OneSignal
 		return builder;
 	}
 
+	// The stand-in writes no log of its own.
 	public static void SetLogLevel(LOG_LEVEL logLevel, LOG_LEVEL visualLevel)
 	{
-		LogLevel = logLevel;
-		VisualLogLevel = visualLevel;
 	}
 
 	// Calls back once with the player id.

@@ -5,7 +5,7 @@ public static class Adjust
 {
 	public static List<string> Events = new List<string>();
 
-	public static void TrackEvent(string eventToken, Dictionary<string, string> parameters = null)
+	public static void TrackEvent(string eventToken)
 	{
 		Events.Add(eventToken);
 	}

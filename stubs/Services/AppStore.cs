@@ -9,8 +9,8 @@ namespace UnityEngine.Purchasing
 		static Dictionary<string, Product> mProducts = new Dictionary<string, Product>();
 		static bool mNextPurchasePaid;
 
-		// True once a product is added (a test may clear it to act as a store not ready).
-		public static bool IsInitialized { get; set; }
+		// True once a product is added.
+		public static bool IsInitialized { get; private set; }
 
 		public static void AddProduct(string id, string localizedPrice)
 		{

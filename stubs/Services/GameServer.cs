@@ -21,7 +21,7 @@ public static class GameServer
 		set { mLoaded = true; mChallengesJson = value; }
 	}
 
-	// JSON array of player records (as CGPlayerInfo reads them; _UUID is the Facebook id).
+	// JSON array of player records (as CGPlayerInfo reads them; _UUID is the Facebook id); any other body is the raw reply.
 	public static string BuddiesJson
 	{
 		get { Load(); return mBuddiesJson; }
@@ -78,8 +78,19 @@ public static class GameServer
 			json = "Bad id list: " + e.Message;
 			return false;
 		}
+		JArray all;
+		try
+		{
+			all = JArray.Parse(BuddiesJson);
+		}
+		catch (JsonReaderException)
+		{
+			// Not a player array (a bare true/false, a broken body): the server sends it as it is.
+			json = BuddiesJson;
+			return true;
+		}
 		JArray result = new JArray();
-		foreach (JToken buddy in JArray.Parse(BuddiesJson))
+		foreach (JToken buddy in all)
 		{
 			if (ids.Contains((string)buddy["_UUID"]))
 				result.Add(buddy);

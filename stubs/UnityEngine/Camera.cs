@@ -10,7 +10,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5f;
 
-		public static Camera main { get { Camera[] all = FindObjectsOfType<Camera>(); return Array.Find(all, c => c.enabled); } }
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
 

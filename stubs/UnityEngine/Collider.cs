@@ -3,9 +3,6 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled = true;
-		public bool isTrigger;
-
 		// The Rigidbody on this object or its parents.
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 	}

@@ -7,8 +7,5 @@ namespace UnityEngine
 		public Collision(Collider collider) { this.collider = collider; }
 
 		public Collider collider { get; private set; }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
 			Resources.sBuilt.Clear();
 			Application.OpenedURLs.Clear(); Application.CapturedScreenshots.Clear(); Application.isEditor = false;
 			Gizmos.Drawn.Clear(); Gizmos.color = Color.white;
-			GUILayout.Labels.Clear(); GUILayout.Buttons.Clear();
+			GUILayout.Labels.Clear();
 			AndroidJavaObject.Calls.Clear();
 			SceneManagement.SceneManager.LoadedScenes.Clear();
 			QualitySettings.sLevel = 0;
@@ -60,7 +60,7 @@ namespace UnityEngine
 				if (b.mOn && !b.mStarted) { b.mStarted = true; Call(b, "Start", null, false); }
 			foreach (string message in new[] { "Update", "FixedUpdate", "LateUpdate", "OnGUI" })
 			{
-				if (message == "OnGUI") { GUILayout.Labels.Clear(); GUILayout.Buttons.Clear(); }
+				if (message == "OnGUI") GUILayout.Labels.Clear();
 				foreach (MonoBehaviour b in all) if (b.mOn && b.mStarted) Call(b, message, null, false);
 			}
 			foreach (Coroutine c in sRoutines.ToArray())

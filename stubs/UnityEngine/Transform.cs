@@ -27,8 +27,7 @@ namespace UnityEngine
 			get { return mParent is null ? mLocalRotation : mParent.rotation * mLocalRotation; }
 			set { mLocalRotation = mParent is null ? value : Quaternion.Inverse(mParent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{

@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Facebook.Unity;
+using UnityEngine;
+using Xunit;
+using static UnityEngine.EngineHost;
+using Object = UnityEngine.Object;
+
+public class StatesTests
+{
+	static GameScene Load(States inStart)
+	{
+		TutorialManager._TutorialsComplete = true;
+		StageManager.CurrentMatchType = MatchData.Type.Career;
+		UiTournament.pLeaderboard = new List<LBEntry> { new LBEntry { member = "rival", score = 20 } };
+		Adjust.Events.Clear(); FB.AppEvents.Clear(); LocalNotifications.Scheduled.Clear();
+		return GameScene.Load(inStart);
+	}
+
+	static bool Menu { get { return AudioController.IsPlaying("Main Menu Music"); } }
+
+	static StateBase Current(GameScene s) { return s.pStateMachine.pCurrentState; }
+
+	static void NoExceptions() { Assert.DoesNotContain(Log, l => l.StartsWith("Exception")); }
+
+	// A content folder with other tournament settings.
+	static void Config(string inRounds, string inTokens, DateTime inReminder)
+	{
+		string dir = Directory.CreateTempSubdirectory().FullName;
+		File.Copy(Path.Combine(Application.dataPath, "Localization.txt"), Path.Combine(dir, "Localization.txt"));
+		File.WriteAllText(Path.Combine(dir, "GameDataConfig.xml"), string.Format(System.Globalization.CultureInfo.InvariantCulture,
+			"<C><TournamentRounds>{0}</TournamentRounds><TournamentRoundPlayedNameToken>{1}</TournamentRoundPlayedNameToken><TournamentNotifiationTimer>{2:hh:mm:ss tt}</TournamentNotifiationTimer></C>", inRounds, inTokens, inReminder));
+		Application.dataPath = dir;
+	}
+
+	static void AssertReminderIn(double inHours)
+	{
+		Broadcast("OnApplicationFocus", false);
+		LocalNotification n = Assert.Single(LocalNotifications.Scheduled);
+		Assert.Equal(2, n.Id);
+		Assert.InRange((n.FireTime - DateTime.Now).TotalHours, inHours - 0.01, inHours + 0.01);
+	}
+
+	[Fact]
+	public void MatchSelectPlaysMenuMusicAndPicksMatch()
+	{
+		EngineHost.Reset();
+		GameScene s = Load(States.MatchSelect);
+		AudioController.Instance.AudioCategories[0].AudioItems = new[] { "Main Menu Music", "Game Music" };
+		AudioController.Play("Game Music");
+		StageManager.currentMatch = 7;
+		StageManager.shouldIntroduceStage = false;
+		Frame();
+		Frame();
+		Assert.True(s.pMatchSelectPanel.isShown);
+		Assert.Equal(new[] { 0, 1, 2 }, StageManager.CurrentStageMatchInfo.Select(m => m.matchID));
+		Run(1.1f);
+		Assert.True(Menu);
+		Assert.False(AudioController.IsPlaying("Game Music"));
+
+		AudioController.Instance.DisableAudio = true;
+		Assert.Empty(AudioController.GetPlayingAudioObjectsInCategory("Music"));
+		AudioController.Instance.DisableAudio = false;
+		Assert.True(Menu);
+
+		Click("Button - Match 1");
+		Assert.IsType<SinglePlayerLogic>(Current(s));
+		Assert.Equal(0, StageManager.currentMatch);
+		Assert.Equal(MatchData.Type.Career, StageManager.CurrentMatchType);
+		Assert.True(StageManager.shouldIntroduceStage);
+		Run(1f);
+		Assert.False(s.pMatchSelectPanel.gameObject.activeSelf);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void MatchSelectBackEscapeTutorialAndAudioOff()
+	{
+		EngineHost.Reset();
+		GameScene s = Load(States.MatchSelect);
+		TutorialManager._TutorialsComplete = false;
+		AudioController.Instance.DisableAudio = true;
+		Frame();
+		Frame();
+		Assert.False(Menu);
+		PressKey(KeyCode.Escape);
+		Frame();
+		Assert.IsType<MatchSelectLogic>(Current(s));
+
+		TutorialManager._TutorialsComplete = true;
+		PressKey(KeyCode.Escape);
+		Frame();
+		Assert.IsType<CareerMapLogic>(Current(s));
+		AudioController.Instance.DisableAudio = false;
+		Assert.False(Menu);
+
+		s.pStateMachine.ChangeState(States.MatchSelect);
+		Frame();
+		Assert.True(Menu);
+		Assert.True(Click("Button - Back"));
+		Assert.IsType<CareerMapLogic>(Current(s));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void TournamentRoundRunsOutAndEnds()
+	{
+		EngineHost.Reset();
+		GameScene s = Load(States.Blitz);
+		Run(4f, 0.5f);
+		BlitzLogic blitz = BlitzLogic.Instance;
+		BlitzTimerPanel hud = blitz.blitzTimerPanel;
+		Assert.True(hud.isShown);
+		Assert.Equal(MatchData.Type.Blitz, StageManager.GetBlitzMatchData().type);
+		Assert.NotNull(Object.FindObjectOfType<ShotFeedbackPanel>());
+		StageManager.matchStateData.GoalKickResult(1f, Vector2.zero, null, 1);
+		blitz._PauseMenu.Show(false);
+		Run(110f, 0.5f);
+		Assert.Equal(0, PlayerPrefs.GetInt("Adjust_TournamentRoundPlayed", 0));
+		Run(11f, 0.5f);
+
+		Assert.Equal(1, PlayerPrefs.GetInt("Adjust_TournamentRoundPlayed", 0));
+		Assert.Equal(new[] { "tr01a1" }, Adjust.Events);
+		Assert.Equal(new[] { "TournamentRound1" }, FB.AppEvents);
+		Assert.True(hud == null);
+		UiTournamentRoundOver roundOver = Object.FindObjectOfType<UiTournamentRoundOver>();
+		Assert.True(roundOver.isShown);
+		Assert.True(roundOver._RankImproved.activeSelf);
+		Assert.False(blitz._PauseMenu.isShown);
+		Assert.True(PlayerPrefs.HasKey("NotificationSet"));
+
+		DateTime ten = DateTime.Today.AddHours(10);
+		AssertReminderIn(((ten < DateTime.Now ? ten.AddDays(1) : ten) - DateTime.Now).TotalHours);
+		Broadcast("OnApplicationFocus", true);
+		Assert.Empty(LocalNotifications.Scheduled);
+
+		Click("Button - Continue");
+		Frame();
+		Assert.IsType<BlitzPreMatchLogic>(Current(s));
+		Assert.Null(StageManager.GetBlitzMatchData());
+		Assert.Null(Object.FindObjectOfType<ShotFeedbackPanel>());
+		NoExceptions();
+	}
+
+	[Fact]
+	public void ChallengeRoundBadMilestoneExitAndReminderTimes()
+	{
+		EngineHost.Reset();
+		string content = Application.dataPath;
+		try
+		{
+			GameScene s = Load(States.BlitzPreMatch);
+			Config("x,2", "Bad|bad,|adj2", DateTime.Now.AddHours(1));
+			StageManager.CurrentMatchType = MatchData.Type.Challenge;
+			PlayerPrefs.SetInt("Adjust_TournamentRoundPlayed", 1);
+			Frame();
+			s.pStateMachine.ChangeState(States.Blitz);
+			Assert.Equal(MatchData.Type.Challenge, StageManager.GetBlitzMatchData().type);
+			Broadcast("OnApplicationFocus", false);
+			Assert.Empty(LocalNotifications.Scheduled);
+			Run(2f, 0.5f);
+
+			BlitzLogic.Instance.ConnectionLost();
+			Frame();
+			Assert.True(BlitzLogic.Instance.blitzTimerPanel == null);
+			BlitzLogic.Instance.HandleExitGame();
+			Assert.IsType<BlitzPreMatchLogic>(Current(s));
+			Assert.Equal(2, PlayerPrefs.GetInt("Adjust_TournamentRoundPlayed", 0));
+			Assert.Equal(new[] { "adj2" }, Adjust.Events);
+			Assert.Empty(FB.AppEvents);
+			Assert.Contains(Log, l => l.Contains("Failed to parse"));
+			AssertReminderIn(1);
+			Config("1", "a|b", DateTime.Now.AddHours(-1));
+			AssertReminderIn(23);
+			NoExceptions();
+		}
+		finally { Application.dataPath = content; }
+	}
+
+	static string Challenge(string inId, string inState, double inExpiry, double inCompletion = 0)
+	{
+		return Newtonsoft.Json.JsonConvert.SerializeObject(new { ChallengeID = inId, Challenger = "p" + inId, State = inState,
+			ChallengeExpiryTime = DateTime.UtcNow.AddHours(inExpiry), ChallengeCompletionTime = DateTime.UtcNow.AddHours(inCompletion) });
+	}
+
+	[Fact]
+	public void FriendsChallengesCountAlertAndOpenInbox()
+	{
+		EngineHost.Reset();
+		GameScene s = Load(States.CareerMap);
+		FB.SetAccount("me", "Me", null);
+		GameServer.Offline = false;
+		string open = Challenge("c1", "Pending", 1) + "," + Challenge("c2", "Pending", -1) + "," + Challenge("c3", "Accepted", -1, 1)
+			+ "," + Challenge("c4", "Accepted", -1, -1) + "," + Challenge("c7", "Accepted", 1, 2) + "," + Challenge("c5", "Completed", 1);
+		GameServer.ChallengesJson = "[" + open + "]";
+		Frame();
+		PWFLogic pwf = s.pStateMachine.GetComponent<PWFLogic>();
+		CareerMapPanel map = Object.FindObjectOfType<CareerMapPanel>();
+		int count = -1;
+		pwf.GetChallenges(n => count = n, map);
+		Assert.Equal(3, count);
+		Assert.Equal("You have 2 new challenges!", pwf._Notification._Text.text);
+
+		FB.LogInWithReadPermissions(null, null);
+		pwf.GetChallenges(n => count = n, map);
+		Assert.Equal(4, count);
+		Assert.Equal("Host has challenged you!", pwf._Notification._Text.text);
+
+		map.Hide(false);
+		pwf._Notification.gameObject.SetActive(false);
+		GameServer.ChallengesJson = "[" + open + "," + Challenge("c6", "Pending", 1) + "]";
+		pwf.GetChallenges(n => count = n, map);
+		Assert.Equal(5, count);
+		Assert.False(pwf._Notification.gameObject.activeSelf);
+
+		s.pStateMachine.ChangeState(States.PWF);
+		UiPlayWithFriends ui = Object.FindObjectOfType<UiPlayWithFriends>();
+		Assert.True(ui._InboxTab.activeSelf && !ui._FriendsTab.activeSelf);
+		pwf.RemoveChallenge(new CGChallengeData { ChallengeID = "c1" });
+		Assert.DoesNotContain(PWFLogic.mChallenges, c => c.ChallengeID == "c1");
+		Assert.Equal(7, PWFLogic.mChallenges.Count);
+		Frame();
+		Assert.True(Click("Button - Friends Back"));
+		Assert.IsType<CareerMapLogic>(Current(s));
+
+		GameServer.ChallengesJson = "[]";
+		FB.SetAccount(null, null, null);
+		PlayerPrefs.DeleteAll();
+		pwf.GetChallenges(n => count = n, map);
+		Assert.Equal(0, count);
+		s.pStateMachine.ChangeState(States.PWF);
+		Assert.True(ui._FriendsTab.activeSelf && !ui._InboxTab.activeSelf);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void StageSelectIsAState()
+	{
+		EngineHost.Reset();
+		GameScene s = Load(States.StageSelect);
+		Frame();
+		Assert.IsType<StageSelectLogic>(Current(s));
+	}
+}
