@@ -84,6 +84,7 @@ public class GameScene
 		CareerMapLogic careerMap = states.AddComponent<CareerMapLogic>();
 		careerMap._MapPanel = map;
 		SinglePlayerLogic singlePlayer = states.AddComponent<SinglePlayerLogic>();
+		singlePlayer.match = scene.pMatch;
 		MatchSelectLogic matchSelect = states.AddComponent<MatchSelectLogic>();
 		matchSelect.panel = scene.pMatchSelectPanel;
 		matchSelect.singlePlayerLogic = singlePlayer;
