@@ -10,7 +10,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor;
 	int mDirection = 1;
 
-	public float tweenFactor { get { return mFactor; } }
 
 	// Plays while enabled: the factor runs 0..1 (or back) over duration seconds of game time.
 	protected virtual void Update()
@@ -35,8 +34,6 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	public void PlayForward() { Play(true); }
-
-	public void PlayReverse() { Play(false); }
 
 	// Back to the start of the current direction, showing the start value.
 	public void ResetToBeginning()

@@ -11,6 +11,5 @@ namespace UnityEngine
 			get { return mEnabled; }
 			set { if (mEnabled == value) return; mEnabled = value; if (this is MonoBehaviour b) EngineHost.Sync(b); }
 		}
-		public bool isActiveAndEnabled { get { return mEnabled && gameObject.activeInHierarchy; } }
 	}
 }

@@ -20,8 +20,6 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.mDone = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in EngineHost.sRoutines) if (ReferenceEquals(c.mOwner, this)) c.mDone = true; }
 
 		public void Invoke(string methodName, float time) { EngineHost.sInvokes.Add(new EngineHost.Invocation { mOwner = this, mMethod = methodName, mAt = EngineHost.sTime + time }); }
 		public void CancelInvoke() { EngineHost.sInvokes.RemoveAll(i => ReferenceEquals(i.mOwner, this)); }

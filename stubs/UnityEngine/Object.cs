@@ -31,12 +31,10 @@ namespace UnityEngine
 
 		// Deferred to the end of the frame (or t seconds later).
 		public static void Destroy(Object obj, float t = 0f) { if (Alive(obj)) EngineHost.QueueDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (Alive(obj)) EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { if (Alive(target)) target.mDontDestroy = true; }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
-		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();

@@ -9,10 +9,8 @@ namespace UnityEngine
 		static Dictionary<string, object> sValues = new Dictionary<string, object>();
 
 		public static void SetInt(string key, int value) { sValues[key] = value; }
-		public static void SetFloat(string key, float value) { sValues[key] = value; }
 		public static void SetString(string key, string value) { sValues[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return sValues.ContainsKey(key); }
 		public static void DeleteKey(string key) { sValues.Remove(key); }

@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		static System.Random sRandom = new System.Random();
 
-		public static void InitState(int seed) { sRandom = new System.Random(seed); }
 		// The int form excludes max; the float form includes it.
 		public static int Range(int min, int max) { return max <= min ? min : sRandom.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)sRandom.NextDouble() * (max - min); }
