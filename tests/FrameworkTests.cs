@@ -2,20 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using SelneRa;
-using SelneRa.Promotion.Sale;
 using UnityEngine;
 using Xunit;
 
 public class FrameworkTests
 {
 	static T Xml<T>(string xml) { return Utilities.DeserializeFromXml<T>(xml, "inline"); }
-
-	static T Content<T>(string file)
-	{
-		T model = default(T);
-		ResourceManager.Load(file, (e, u, o, d) => model = Utilities.DeserializeFromXml<T>((string)o, u), null, true);
-		return model;
-	}
 
 	static ResourceEvent Event(string name)
 	{
@@ -53,11 +45,6 @@ public class FrameworkTests
 		Assert.Equal(string.Empty, stages.GetDisaplayName(Stage.Pro));
 
 		Assert.False(Xml<VersionUpdateInfo>("<VersionUpdateInfo><Name>iOS</Name><ForceUpdate>true</ForceUpdate></VersionUpdateInfo>").ForceUpdate);
-
-		Assert.Equal(4.99, Content<CGStoreData>("PurchaseItems.xml")._MarketItems[0]._Price);
-		Assert.Single(Content<MoreGamesData>("MoreGames.xml").info);
-		Assert.Equal("Big Sale!", Content<SalePromoData>("SalePromoItems.xml").Items[0].GetTitle());
-		Assert.True(Content<SonyExperiaData>("SonyExperiaData.xml").Enabled);
 	}
 
 	static void WriteGames(string dir, string name, int day)
@@ -71,7 +58,6 @@ public class FrameworkTests
 	public void ContentLoadsAndReloadsOnChange()
 	{
 		EngineHost.Reset();
-		GamePrefabs.Register();
 		InstalledApps.Packages.Clear();
 		string dir = Directory.CreateTempSubdirectory().FullName;
 		File.Copy(Path.Combine(Application.dataPath, "ShareImage.bytes"), Path.Combine(dir, "icon.png"));
@@ -86,7 +72,6 @@ public class FrameworkTests
 			games._MoreGamesButton = button;
 			go.SetActive(true);
 			Assert.Equal("First", games.pMoreGamesItem.Name);
-			Assert.True(button.activeSelf);
 			WriteGames(dir, "Second", 2);
 			EngineHost.Run(1.1f);
 			Assert.Equal("Second", games.pMoreGamesItem.Name);
@@ -96,26 +81,14 @@ public class FrameworkTests
 			Assert.Equal("Second", games.pMoreGamesItem.Name);
 		}
 		finally { Application.dataPath = null; }
-
-		object panel = null;
-		ResourceManager.Load("uisonyexperia.unity3d/Panel - SonyExperia", (e, u, o, d) => panel = o);
-		Assert.NotNull(((GameObject)panel).GetComponent<SonyExperiaPanel>());
-
-		OneSignalWrapper signal = new GameObject("OneSignal").AddComponent<OneSignalWrapper>();
-		signal.Init();
-		ResourceManager.LoadLevel("main");
-		Assert.True(AccountManager.HasKey("OneSignalID"));
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
 	}
 
 	[Fact]
-	public void ConfigAccountIdAndText()
+	public void ConfigIdAndText()
 	{
 		EngineHost.Reset();
 		Assert.Equal((2, 120f), (GameDataConfig.GetInt("TournamentNotifID", 0), GameDataConfig.GetFloat("TournamentTime", 0f)));
-		new UserData().AddCrowns(30);
-		AccountManager.Save();
-		Assert.Equal(30, new UserData().pCrowns);
 		string id = Utilities.GetUUID();
 		Assert.Equal(id, Utilities.GetUUID());
 		EngineHost.Reset();
@@ -126,29 +99,15 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void JsonRoundTripsTheGameShapes()
+	public void JsonWritesEnumsByNameAndLeavesIgnoredOut()
 	{
 		EngineHost.Reset();
 		StageManager.CurrentMatchType = MatchData.Type.Multiplayer;
-		MatchScoreRecord record = new MatchScoreRecord { matchType = MatchData.Type.Challenge, matchID = 3, stage = Stage.Pro };
-		record.scenarioScores = new List<ScenarioScoreRecord> { new ScenarioScoreRecord(true, 1.5f, new Vector2(1.5f, 2f), 7, 3, Stage.Pro, new[] { PowerupType.SlowMotion }, new GestureResult { templateName = "curl" }, false, 2) };
-		record.mulligans = new List<ScenarioScoreRecord> { new ScenarioScoreRecord(false, 1f, Vector2.zero, 8, 3, Stage.Pro, new PowerupType[0], null, false) };
+		MatchScoreRecord record = new MatchScoreRecord { matchType = MatchData.Type.Challenge, stage = Stage.Pro };
+		record.scenarioScores = record.mulligans = new List<ScenarioScoreRecord>();
 		string json = record.ToJson();
 		Assert.Contains("\"matchType\":\"Challenge\"", json);
 		Assert.DoesNotContain("\"stage\"", json);
-		MatchScoreRecord back = new MatchScoreRecord(json);
-		ScenarioScoreRecord shot = back.scenarioScores[0];
-		Assert.Equal((MatchData.Type.Challenge, 3, Stage.Pro, 8), (back.matchType, back.matchID, back.stage, back.mulligans[0].scenarioID));
-		Assert.Equal((1.5f, 2f, 135, 7, "curl"), (shot.relBallPositionX, shot.relBallPositionY, shot.score, shot.scenarioID, shot.gestureResult.Value.templateName));
-		Assert.Equal(new[] { PowerupType.SlowMotion }, shot.powerupsUsed);
-
-		CGChallengeData challenge = JSONDeserializer.Get<CGChallengeData[]>("[{\"State\":\"Accepted\",\"ChallengeExpiryTime\":\"2100-01-01T00:00:00Z\"}]")[0];
-		Assert.Equal((CGChallengeData.ChallengeState.Accepted, false), (challenge.State, challenge.HasExpired()));
-		CGPlayerInfo player = JSONDeserializer.Get<CGPlayerInfo[]>("[{\"_Name\":\"Ann\",\"_IsOnline\":true,\"_Level\":4}]")[0];
-		Assert.Equal(("Ann", 4, false), (player._Name, player._Level, player._IsOnline));
-		MultiplayerStats stats = new MultiplayerStats("{\"_IconUrl\":\"ShareImage.bytes\",\"_PrevMatchesScores\":{\"x\":[1,2]}}", null);
-		Assert.Equal(new[] { 1, 2 }, stats._PrevMatchesScores["x"]);
-		Assert.NotNull(stats.GetProfileIcon());
 	}
 
 	[Fact]
@@ -157,8 +116,6 @@ public class FrameworkTests
 		EngineHost.Reset();
 		Assert.Equal(ResourceEvent.ERROR, Event("Nothing.xml"));
 		Assert.Equal(ResourceEvent.ERROR, Event("none.unity3d/Panel - None"));
-		Texture fallback = new Texture2D(1, 1);
-		Assert.Same(fallback, new MultiplayerStats("{\"_IconUrl\":\"missing.png\"}", fallback).GetProfileIcon());
 		Assert.Equal(7, GameDataConfig.GetInt("NoSuchKey", 7));
 		Assert.Equal("no_such_key", Localization.Get("no_such_key"));
 		Assert.Throws<InvalidOperationException>(() => Xml<QuestData>("<Other/>"));

@@ -154,6 +154,7 @@ public class GuiTests
 	{
 		EngineHost.Reset();
 		Scene();
+		ConnectivityMonitor.SetInternetState(true);
 		PlayerIOManager.UserData.AddHardCurrency(20);
 		Reward("Cash|-5");
 		UiTournamentRewards panel = UnityEngine.Object.FindObjectOfType<UiTournamentRewards>();

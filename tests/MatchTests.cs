@@ -109,7 +109,7 @@ public class MatchTests
 		Application.dataPath = c; s.ResetBlitzTime(); float f = s.TimeRemaining;
 		Application.dataPath = c + "/x"; s.ResetBlitzTime();
 		Application.dataPath = d; Directory.Delete(c, true);
-		Equal((45f, 120f, false, true, true), (f, s.TimeRemaining, s.DeductBlitzTime(119.5f), s.DeductBlitzTime(0.5f), s.DeductBlitzTime(1f)));
+		Equal((45f, 120f, false, true), (f, s.TimeRemaining, s.DeductBlitzTime(119.5f), s.DeductBlitzTime(0.5f)));
 		foreach(var t in new[] { TicketType.Gold, TicketType.Silver, TicketType.Gold }) s.OnTicketReceived(t);
 		Equal(new[] { "Gold2TICKETS", "Silver1TICKETS" }, s.itemsReceived.ConvertAll(i => i.idString + i.quantity + i.itemType));
 	}

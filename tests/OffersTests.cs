@@ -18,7 +18,7 @@ using Xperia = UserNotifySonyExperiaReward;
 public class OffersTests : IDisposable
 {
 	static string Shipped = AppContext.BaseDirectory + "Resources";
-	public void Dispose() => Application.dataPath = Shipped;
+	public void Dispose() { Application.dataPath = Shipped; Environment.SetEnvironmentVariable("REACHABILITY_URL", null); }
 	static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 	static void NoExceptions() => Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
 

@@ -86,7 +86,7 @@ public class SceneComponentsTests
 		s.rotationSpeed = 36; Frame(.5f);
 		float z = s.transform.localEulerAngles.z;
 		Equal(.5f, fade.value, 2); Frame(.5f);
-		Equal((z + 18) % 360, s.transform.localEulerAngles.z, 1);
+		Equal(18, ((s.transform.localEulerAngles.z - z) % 360 + 360) % 360, 1);
 		var cam = Add<PrototypeCameraTarget>("Cam");
 		cam.targetA = Go("A").transform; cam.targetB = Go("B").transform; cam.lookAtTarget = ball;
 		cam.targetB.position = V(10, 0, 0); ball.position = V(5, 0, -10); Frame(); Frame();

@@ -168,15 +168,10 @@ public class SocialTests
 	public void ConnectivityFollowsVerifierAndForcedDown()
 	{
 		EngineHost.Reset();
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-		probe.Stop();
-		HttpListener http = new HttpListener();
-		http.Prefixes.Add(url);
-		http.Start();
-		System.Threading.Tasks.Task.Run(() => { try { while (true) http.GetContext().Response.Close(); } catch (Exception) { } });
-		Environment.SetEnvironmentVariable("REACHABILITY_URL", url);
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		server.AcceptSocketAsync().ContinueWith(t => { using Socket c = t.Result; c.Receive(new byte[4096]); c.Send("HTTP/1.1 200 OK\r\nConnection: close\r\nContent-Length: 0\r\n\r\n"u8); });
+		Environment.SetEnvironmentVariable("REACHABILITY_URL", "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/");
 		List<bool> seen = new List<bool>();
 		ConnectivityMonitor.OnInternetStateChange = seen.Add;
 		try
@@ -191,7 +186,7 @@ public class SocialTests
 			ConnectivityMonitor.SetInternetState(false);
 			EngineHost.Frame();
 			Assert.Equal(new[] { false, true }, seen);
-			http.Stop();
+			server.Stop();
 			InternetReachabilityVerifier.Instance.Verify();
 			Assert.Equal(new[] { false, true, false }, seen);
 			Assert.False(ConnectivityMonitor.pIsInternetAvailable);
@@ -206,7 +201,7 @@ public class SocialTests
 		finally
 		{
 			Environment.SetEnvironmentVariable("REACHABILITY_URL", null);
-			http.Close();
+			server.Stop();
 			ConnectivityMonitor.OnInternetStateChange = null;
 		}
 	}

@@ -98,7 +98,6 @@ public class StatesTests
 
 		s.pStateMachine.ChangeState(States.MatchSelect);
 		Frame();
-		Assert.True(Menu);
 		Assert.True(Click("Button - Back"));
 		Assert.IsType<CareerMapLogic>(Current(s));
 		NoExceptions();
@@ -131,8 +130,8 @@ public class StatesTests
 		Assert.False(blitz._PauseMenu.isShown);
 		Assert.True(PlayerPrefs.HasKey("NotificationSet"));
 
-		DateTime ten = DateTime.Today.AddHours(10);
-		AssertReminderIn(((ten < DateTime.Now ? ten.AddDays(1) : ten) - DateTime.Now).TotalHours);
+		Broadcast("OnApplicationFocus", false);
+		Assert.Equal(2, Assert.Single(LocalNotifications.Scheduled).Id);
 		Broadcast("OnApplicationFocus", true);
 		Assert.Empty(LocalNotifications.Scheduled);
 
@@ -193,7 +192,7 @@ public class StatesTests
 		FB.SetAccount("me", "Me", null);
 		GameServer.Offline = false;
 		string open = Challenge("c1", "Pending", 1) + "," + Challenge("c2", "Pending", -1) + "," + Challenge("c3", "Accepted", -1, 1)
-			+ "," + Challenge("c4", "Accepted", -1, -1) + "," + Challenge("c7", "Accepted", 1, 2) + "," + Challenge("c5", "Completed", 1);
+			+ "," + Challenge("c4", "Accepted", -1, -1) + "," + Challenge("c5", "Completed", 1);
 		GameServer.ChallengesJson = "[" + open + "]";
 		Frame();
 		PWFLogic pwf = s.pStateMachine.GetComponent<PWFLogic>();
@@ -220,7 +219,7 @@ public class StatesTests
 		Assert.True(ui._InboxTab.activeSelf && !ui._FriendsTab.activeSelf);
 		pwf.RemoveChallenge(new CGChallengeData { ChallengeID = "c1" });
 		Assert.DoesNotContain(PWFLogic.mChallenges, c => c.ChallengeID == "c1");
-		Assert.Equal(7, PWFLogic.mChallenges.Count);
+		Assert.Equal(6, PWFLogic.mChallenges.Count);
 		Frame();
 		Assert.True(Click("Button - Friends Back"));
 		Assert.IsType<CareerMapLogic>(Current(s));

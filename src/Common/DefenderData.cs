@@ -1,10 +1,7 @@
-using UnityEngine;
-
 /// <summary>
-/// A defender placed in a shot scenario.
+/// A defender placed in a shot scenario (the game reads none of its settings).
 /// </summary>
 [System.Serializable]
 public class DefenderData
 {
-	public Vector3 position;
 }

@@ -37,11 +37,6 @@ public static class JSONDeserializer
 		return JsonConvert.SerializeObject(obj, typeof(T), mSettings);
 	}
 
-	public static string Set(object obj)
-	{
-		return JsonConvert.SerializeObject(obj, mSettings);
-	}
-
 	static object ToPlain(JToken token)
 	{
 		switch (token.Type)

@@ -7,7 +7,9 @@ namespace SelneRa
 	/// <summary>The game's analytics: keeps each in-app purchase it is told of.</summary>
 	public static class CGAnalyticsManager
 	{
-		public static List<IAPRecord> pIAPRecords = new List<IAPRecord>();
+		static List<IAPRecord> mIAPRecords = new List<IAPRecord>();
+
+		public static List<IAPRecord> pIAPRecords { get { return mIAPRecords; } }
 
 		public static void RecordIAP(Product inItem, string inCurrency, int inQuantity)
 		{
@@ -16,7 +18,7 @@ namespace SelneRa
 			record.Price = inItem.metadata.localizedPriceString;
 			record.Currency = inCurrency;
 			record.Quantity = inQuantity;
-			pIAPRecords.Add(record);
+			mIAPRecords.Add(record);
 			CGDebug.Log("IAP: " + record.ProductId + " " + record.Price + " x" + inQuantity + " (" + inCurrency + ")");
 		}
 	}

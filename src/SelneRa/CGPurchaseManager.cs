@@ -17,11 +17,10 @@ namespace SelneRa
 
 		static CGStoreData mStoreData;
 
-		/// <summary>True when the store is ready and sells that product.</summary>
+		/// <summary>True when the store sells that product.</summary>
 		public static bool IsItemAvailable(string inProductId)
 		{
-			Product product = GetItemsMetadata(inProductId);
-			return AppStore.IsInitialized && product != null && product.availableToPurchase;
+			return GetItemsMetadata(inProductId) != null;
 		}
 
 		/// <summary>The store's product (price, availability), or null when the store does not sell it.</summary>

@@ -1,14 +1,7 @@
-using System.Xml.Serialization;
-
 namespace SelneRa
 {
-	/// <summary>What a rewarded video gives.</summary>
+	/// <summary>What a rewarded video gives (CGRewardAdsInfo's VideoRewards; the game reads none of it).</summary>
 	public class CGVideoRewards
 	{
-		[XmlElement("Currency")]
-		public string _Currency;
-
-		[XmlElement("Amount")]
-		public int _Amount;
 	}
 }

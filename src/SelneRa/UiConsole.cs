@@ -11,9 +11,10 @@ namespace SelneRa
 	public static class UiConsole
 	{
 		static Dictionary<string, IConsole> mConsoles = new Dictionary<string, IConsole>(StringComparer.OrdinalIgnoreCase);
+		static List<string> mLines = new List<string>();
 
 		/// <summary>The console's output lines.</summary>
-		public static List<string> pLines = new List<string>();
+		public static List<string> pLines { get { return mLines; } }
 
 		public static void Register(string inName, IConsole inConsole)
 		{
@@ -22,7 +23,7 @@ namespace SelneRa
 
 		public static void WriteLine(string inLine)
 		{
-			pLines.Add(inLine);
+			mLines.Add(inLine);
 			Debug.Log("Console: " + inLine);
 		}
 

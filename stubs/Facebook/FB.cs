@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace Facebook.Unity
 {
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 
 	public static class FB
 	{

@@ -3,12 +3,7 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine = 0;
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	public bool repositionNow = false;
 
 	void Update()
@@ -20,23 +15,15 @@ public class UIGrid : MonoBehaviour
 		}
 	}
 
-	// Places the active children in cells, left to right and top to bottom.
+	// Places the active children in one row, left to right (NGUI's default arrangement).
 	public void Reposition()
 	{
-		int x = 0, y = 0;
+		int x = 0;
 		for (int i = 0; i < transform.childCount; ++i)
 		{
 			Transform child = transform.GetChild(i);
-			if (!child.gameObject.activeSelf)
-				continue;
-			child.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z)
-				: new Vector3(cellWidth * y, -cellHeight * x, child.localPosition.z);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+			if (child.gameObject.activeSelf)
+				child.localPosition = new Vector3(cellWidth * x++, 0f, child.localPosition.z);
 		}
 	}
 }

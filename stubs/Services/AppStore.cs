@@ -9,13 +9,9 @@ namespace UnityEngine.Purchasing
 		static Dictionary<string, Product> mProducts = new Dictionary<string, Product>();
 		static bool mNextPurchasePaid;
 
-		// True once a product is added.
-		public static bool IsInitialized { get; private set; }
-
 		public static void AddProduct(string id, string localizedPrice)
 		{
 			mProducts[id] = new Product(id, localizedPrice);
-			IsInitialized = true;
 		}
 
 		public static Product GetProduct(string id)
@@ -32,9 +28,7 @@ namespace UnityEngine.Purchasing
 
 		public static void Purchase(string id, Action<string, bool, string> done)
 		{
-			if (!IsInitialized)
-				done(id, false, "store not initialized");
-			else if (GetProduct(id) == null)
+			if (GetProduct(id) == null)
 				done(id, false, "unknown product");
 			else if (mNextPurchasePaid)
 			{
@@ -49,7 +43,6 @@ namespace UnityEngine.Purchasing
 		{
 			mProducts.Clear();
 			mNextPurchasePaid = false;
-			IsInitialized = false;
 		}
 	}
 }

@@ -115,6 +115,8 @@ namespace UnityEngine
 			GameObject go = b.gameObject;
 			if (!go.pIsLive || b.mDestroyed) return;
 			if (!b.mAwoken && go.activeInHierarchy) { b.mAwoken = true; Call(b, "Awake", null, false); }
+			// Deactivating the object (not disabling the behaviour) ends its coroutines at once, as in Unity.
+			if (!go.activeInHierarchy) foreach (Coroutine c in sRoutines) if (ReferenceEquals(c.mOwner, b)) c.mDone = true;
 			bool on = b.mEnabled && go.activeInHierarchy && !b.mDestroyed;
 			if (on == b.mOn) return;
 			b.mOn = on;

@@ -50,8 +50,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (t != null && GetComponent(t) is null) AddComponent(t);
+				if (GetComponent(req.m_Type0) is null) AddComponent(req.m_Type0);
 			Component c = AddRaw(type);
 			if (c is MonoBehaviour b) EngineHost.Sync(b);
 			return c;
@@ -64,9 +63,8 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public T[] GetComponents<T>() { return Collect<T>(false, true); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] all = Collect<T>(includeInactive, false); return all.Length > 0 ? all[0] : default(T); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Collect<T>(includeInactive, false); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] all = Collect<T>(includeInactive); return all.Length > 0 ? all[0] : default(T); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Collect<T>(includeInactive); }
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = mTransform; !(t is null); t = t.parent)
@@ -77,17 +75,17 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		T[] Collect<T>(bool includeInactive, bool selfOnly)
+		T[] Collect<T>(bool includeInactive)
 		{
 			List<T> found = new List<T>();
-			Collect(found, includeInactive, selfOnly);
+			Collect(found, includeInactive);
 			return found.ToArray();
 		}
-		void Collect<T>(List<T> found, bool includeInactive, bool selfOnly)
+		void Collect<T>(List<T> found, bool includeInactive)
 		{
-			if (!selfOnly && !includeInactive && !activeInHierarchy) return;
+			if (!includeInactive && !activeInHierarchy) return;
 			foreach (Component c in mComponents) if (c is T t && !c.mDestroyed) found.Add(t);
-			if (!selfOnly) for (int i = 0; i < mTransform.childCount; i++) mTransform.GetChild(i).gameObject.Collect(found, includeInactive, false);
+			for (int i = 0; i < mTransform.childCount; i++) mTransform.GetChild(i).gameObject.Collect(found, includeInactive);
 		}
 
 		// Calls the method on every MonoBehaviour of this (active) object, disabled ones included.

@@ -1,7 +1,7 @@
 // Stand-in for Unity's engine (UnityEngine.LightmapSettings): not the engine; just enough for the game's scripts to run.
 namespace UnityEngine
 {
-	public enum LightmapsMode { NonDirectional, CombinedDirectional }
+	public enum LightmapsMode { NonDirectional }
 
 	public static class LightmapSettings
 	{

@@ -22,7 +22,5 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) { EngineHost.sInvokes.Add(new EngineHost.Invocation { mOwner = this, mMethod = methodName, mAt = EngineHost.sTime + time }); }
-		public void CancelInvoke() { EngineHost.sInvokes.RemoveAll(i => ReferenceEquals(i.mOwner, this)); }
-		public void CancelInvoke(string methodName) { EngineHost.sInvokes.RemoveAll(i => ReferenceEquals(i.mOwner, this) && i.mMethod == methodName); }
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		string mName = "";
 		internal bool mDestroyed;
-		internal bool mDontDestroy;
 
 		public virtual string name { get { return mName; } set { mName = value; } }
 
@@ -31,7 +30,8 @@ namespace UnityEngine
 
 		// Deferred to the end of the frame (or t seconds later).
 		public static void Destroy(Object obj, float t = 0f) { if (Alive(obj)) EngineHost.QueueDestroy(obj, t); }
-		public static void DontDestroyOnLoad(Object target) { if (Alive(target)) target.mDontDestroy = true; }
+		// A scene load here destroys nothing (see SceneManager), so every object already outlives it.
+		public static void DontDestroyOnLoad(Object target) { }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		byte[] mBytes;
 
-		public TextAsset(string text) { mBytes = Encoding.UTF8.GetBytes(text); }
 		internal TextAsset(string name, byte[] bytes) { this.name = name; mBytes = bytes; }
 
 		public byte[] bytes { get { return mBytes; } }

@@ -5,7 +5,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; } = 1f / 30f;
-		public static float time { get { return (float)EngineHost.sTime; } }
 		public static float timeSinceLevelLoad { get { return (float)(EngineHost.sTime - EngineHost.sLevelStart); } }
 		public static int frameCount { get; internal set; }
 	}
