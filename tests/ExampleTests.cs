@@ -20,7 +20,7 @@ public class ExampleTests
 
 		Program.Input("Tutorial true");
 		Assert.True(TutorialManager._TutorialsComplete);
-		Assert.Contains("tutorial compete :True", SelneRa.UiConsole.pLines);
+		Assert.Contains("Console: tutorial compete :True", EngineHost.Log);
 		Program.Input("wait 2");
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
 	}
