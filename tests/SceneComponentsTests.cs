@@ -76,8 +76,8 @@ public class SceneComponentsTests
 		var look = Add<ObLookAt>("Look");
 		look._LookAtGameObjectName = "Ball"; look._OffsetAngle = V(0, 0, 30);
 		var ball = Go("Ball").transform; var lb = Add<LookatBall>("LB");
-		lb.ball = ball; ball.position = V(10, 0, 0); rot._Speed = V(0, 90, 0);
-		Frame(.25f); Frame(.25f);
+		ball.position = V(10, 0, 0); rot._Speed = V(0, 90, 0);
+		Frame(.25f); lb.ball = ball; Frame(.25f);
 		Near(V(3, 2, 3), Pos(fl)); Near(V(0, 45, 0), Rot(rot)); Near(V(0, 90, 0), Rot(lb));
 		rot.GetComponent<Renderer>().isVisible = false; ball.position = V(0, 0, -10);
 		look.enabled = false; look.enabled = true; Frame(.25f);
