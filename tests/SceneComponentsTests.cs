@@ -107,7 +107,7 @@ public class SceneComponentsTests
 		var lc = Off<SecondaryLogoController>("Logos");
 		lc._Logo = logo; lc.gameObject.SetActive(true); On<HideOnPlay>(hidden);
 		var ts = Add<TweenScale>("Spin"); var ds = Add<DailySpinAnimate>("Daily");
-		ts.enabled = false; ts.to = V(2, 2, 2); ds._Tweener = ts; ds._TimeObj = Go("Time", null, false);
+		ts.enabled = false; ts.style = UITweener.Style.PingPong; ts.to = V(2, 2, 2); ds._Tweener = ts; ds._TimeObj = Go("Time", null, false);
 		var vb = Off<VaultOptionButton>("Vault");
 		var fx = vb._ParticleSystem = Go("Particles", vb.gameObject);
 		vb.gameObject.SetActive(true);
@@ -115,6 +115,7 @@ public class SceneComponentsTests
 		False(logo.activeSelf || fx.activeSelf); Run(.5f);
 		False(hidden.enabled || fx.activeSelf);
 		True(ts.enabled && ts.transform.localScale.x > 1.3f);
+		Run(1); True(ts.enabled && ts.transform.localScale.x < 1.6f);
 		ds._TimeObj.SetActive(true); Run(.6f);
 		False(ts.enabled); True(fx.activeSelf);
 		Equal(Vector3.one, ts.transform.localScale);

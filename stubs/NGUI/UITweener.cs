@@ -3,6 +3,9 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
+	public enum Style { Once, Loop, PingPong }
+
+	public Style style = Style.Once;
 	public float duration = 1f;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
@@ -11,11 +14,23 @@ public abstract class UITweener : MonoBehaviour
 	int mDirection = 1;
 
 
-	// Plays while enabled: the factor runs 0..1 (or back) over duration seconds of game time.
+	// Plays while enabled: the factor runs 0..1 (or back) over duration seconds of game time;
+	// Once then ends, Loop starts over, PingPong turns back.
 	protected virtual void Update()
 	{
 		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
 		bool finished = mDirection > 0 ? mFactor >= 1f : mFactor <= 0f;
+		if (finished && style != Style.Once)
+		{
+			if (style == Style.Loop)
+				mFactor -= mDirection;
+			else
+			{
+				mFactor = mDirection > 0 ? 2f - mFactor : -mFactor;
+				mDirection = -mDirection;
+			}
+			finished = false;
+		}
 		mFactor = Mathf.Clamp01(mFactor);
 		OnUpdate(mFactor);
 
