@@ -72,7 +72,10 @@ public class GameScene
 		audioPanel._Table = Child(audioPanel.gameObject, "Table").AddComponent<UITable>();
 		audioPanel._Template = Child(audioPanel.gameObject, "Slider");
 		audioPanel._Template.SetActive(false);
-		audioPanel._Template.AddComponent<UISlider>();
+		UISlider slider = audioPanel._Template.AddComponent<UISlider>();
+		slider.eventReceiver = audioPanel.gameObject;
+		slider.functionName = "OnVolumeChanged";
+		UIEventListener.Get(Child(audioPanel.gameObject, "Button - Close Audio")).onClick = go => audioPanel.OnClose();
 		Child(audioPanel._Template, "Name").AddComponent<UILabel>();
 		Child(audioPanel._Template, "Percentage").AddComponent<UILabel>();
 

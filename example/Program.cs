@@ -5,7 +5,7 @@ using SelneRa;
 /// <summary>
 /// Starts the game the way the engine would: loads the main scene, enters the state named on the
 /// command line (CareerMap when none) and runs frames, reading the player's input line by line:
-/// click NAME, key NAME, focus off|on, wait SECONDS; any other line is typed into the debug console.
+/// click NAME, key NAME, slide NAME VALUE, focus off|on, wait SECONDS; any other line is typed into the debug console.
 /// </summary>
 public static class Program
 {
@@ -35,6 +35,17 @@ public static class Program
 			break;
 		case "key":
 			EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+			break;
+		case "slide":
+			int at = arg.LastIndexOf(' ');
+			GameObject row = GameObject.Find(arg.Substring(0, at));
+			if (row == null)
+			{
+				Console.WriteLine("no slider shown: " + arg.Substring(0, at));
+				break;
+			}
+			row.GetComponent<UISlider>().value = float.Parse(arg.Substring(at + 1), System.Globalization.CultureInfo.InvariantCulture);
+			Console.WriteLine(row.name + ": " + row.transform.Find("Percentage").GetComponent<UILabel>().text);
 			break;
 		case "focus":
 			EngineHost.Broadcast("OnApplicationFocus", arg == "on");

@@ -21,7 +21,12 @@ public class ExampleTests
 		Program.Input("Tutorial true");
 		Assert.True(TutorialManager._TutorialsComplete);
 		Assert.Contains("Console: tutorial compete :True", EngineHost.Log);
+		Program.Input("audio settings");
+		Program.Input("slide SFX 0.4");
+		Assert.Equal(.4f, AudioController.Instance.AudioCategories[1].Volume);
+		Program.Input("click Button - Close Audio");
 		Program.Input("wait 2");
+		Assert.Null(GameObject.Find("SFX"));
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
 	}
 }

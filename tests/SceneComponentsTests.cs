@@ -39,15 +39,15 @@ public class SceneComponentsTests
 	public void Job2_AudioSettings()
 	{
 		Reset();
-		var cats = AudioController.Instance.AudioCategories = new[] { new AudioCategory { Name = "Music", Volume = .75f }, new AudioCategory { Name = "SFX", Volume = .5f } };
+		var cats = AudioController.Instance.AudioCategories = new[] { new AudioCategory { Name = "Music", Volume = .3f }, new AudioCategory { Name = "SFX", Volume = .5f } };
 		var p = Add<AudioSettingsPanel>("Audio");
 		var t = (p._Table = Add<UITable>("Table", p.gameObject)).transform;
 		var row = p._Template = Go("Row", p.gameObject, false);
-		row.AddComponent<UISlider>(); Add<UILabel>("Name", row); Add<UILabel>("Percentage", row); Frame();
+		var r = row.AddComponent<UISlider>(); r.eventReceiver = p.gameObject; r.functionName = "OnVolumeChanged"; Add<UILabel>("Name", row); Add<UILabel>("Percentage", row); Frame();
 		var sfx = t.Find("SFX"); var slider = sfx.GetComponent<UISlider>();
-		Equal("Music75", Text(t.Find("Music")) + Text(t.Find("Music/Percentage")));
-		slider.value = .25f; p.OnVolumeChanged(slider);
-		Equal(new[] { .75f, .25f }, cats.Select(a => a.Volume));
+		Equal("Music30", Text(t.Find("Music")) + Text(t.Find("Music/Percentage")));
+		slider.value = .25f;
+		Equal(new[] { .3f, .25f }, cats.Select(a => a.Volume));
 		Equal("25", Text(sfx.Find("Percentage")));
 		p.OnClose(); Run(1.1f); False(Shown(p));
 		Clean();

@@ -23,7 +23,7 @@ namespace SelneRa
 				temp = table.transform.Find("Percentage");
 				label = temp.GetComponent<UILabel>();
 				// Volume is a fraction shown as a percentage, so 0.75 shows as "75".
-				label.text = (category.Volume * 100.0f).ToString();
+				label.text = (category.Volume * 100.0f).ToString("G7");
 				table.SetActive(true);
 			}
 		}
@@ -38,7 +38,7 @@ namespace SelneRa
 					category.Volume = slider.value;
 					var percentage = slider.transform.Find("Percentage");
 					UILabel label = percentage.GetComponent<UILabel>();
-					label.text = (category.Volume * 100.0f).ToString();
+					label.text = (category.Volume * 100.0f).ToString("G7");
 					return;
 				}
 			}
