@@ -187,7 +187,7 @@ public class SocialTests
 			EngineHost.Frame();
 			Assert.Equal(new[] { false, true }, seen);
 			server.Stop();
-			InternetReachabilityVerifier.Instance.Verify();
+			EngineHost.Run(5f);
 			Assert.Equal(new[] { false, true, false }, seen);
 			Assert.False(ConnectivityMonitor.pIsInternetAvailable);
 			GameObject copy = new GameObject("Net2");

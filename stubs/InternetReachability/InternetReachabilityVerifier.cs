@@ -1,5 +1,6 @@
-// Stand-in for the InternetReachabilityVerifier asset: not the asset; one HTTP GET to REACHABILITY_URL (default a refused local port).
+// Stand-in for the InternetReachabilityVerifier asset: not the asset; an HTTP GET to REACHABILITY_URL every few seconds (default a refused local port).
 using System;
+using System.Collections;
 using System.Net.Http;
 using UnityEngine;
 
@@ -37,9 +38,14 @@ public class InternetReachabilityVerifier : MonoBehaviour
 			Instance = this;
 	}
 
-	void Start()
+	// Checks at once, then again every few seconds.
+	IEnumerator Start()
 	{
-		Verify();
+		while (true)
+		{
+			Verify();
+			yield return new WaitForSeconds(5f);
+		}
 	}
 
 	// Checks now (synchronously): a success answer verifies the net, another answer is an Error, no answer is Offline.
