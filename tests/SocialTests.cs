@@ -220,5 +220,17 @@ public class SocialTests
 		Assert.Same(fallback, new MultiplayerStats("{\"_IconUrl\":\"\"}", fallback).GetProfileIcon());
 		Assert.Same(fallback, new MultiplayerStats("{\"_IconUrl\":\"NoIcon.png\"}", fallback).GetProfileIcon());
 		Assert.Contains(EngineHost.Log, l => l.Contains("Error loading Texture :NoIcon.png"));
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		byte[] png = File.ReadAllBytes(Path.Combine(Application.dataPath, "ShareImage.bytes"));
+		System.Threading.Tasks.Task.Run(() => { for (int i = 0; i < 2; i++) { using Socket c = server.AcceptSocket(); byte[] req = new byte[4096]; byte[] body = System.Text.Encoding.ASCII.GetString(req, 0, c.Receive(req)).Contains("/icon.png") ? png : "text"u8.ToArray();
+			c.Send(System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nConnection: close\r\nContent-Length: " + body.Length + "\r\n\r\n")); c.Send(body); } });
+		string url = "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/";
+		try
+		{
+			Assert.Equal("icon", new MultiplayerStats("{\"_IconUrl\":\"" + url + "icon.png\"}", fallback).GetProfileIcon().name);
+			Assert.Same(fallback, new MultiplayerStats("{\"_IconUrl\":\"" + url + "text\"}", fallback).GetProfileIcon());
+		}
+		finally { server.Stop(); }
 	}
 }

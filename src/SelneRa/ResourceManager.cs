@@ -6,13 +6,13 @@ using UnityEngine.SceneManagement;
 
 namespace SelneRa
 {
-	/// <summary>ERROR: nothing found at the address; FAILED: found but could not be read.</summary>
+	/// <summary>ERROR: nothing found at the address, or not an image where one was asked; FAILED: found but could not be read.</summary>
 	public enum ResourceEvent { COMPLETE, ERROR, FAILED }
 
 	public delegate void ResourceEventHandler(ResourceEvent inEvent, string inURL, object inObject, object inUserData);
 
 	/// <summary>
-	/// Loads the game's content: text files from the content folder (Application.dataPath), images as textures,
+	/// Loads the game's content: text files from the content folder (Application.dataPath) or a web address (http/https), images as textures,
 	/// and bundle paths "x.unity3d/Name" as the prefab the game registered under that path. Handlers are called at once.
 	/// Loaded content is cached unless asked not to, until Unload.
 	/// </summary>
@@ -30,16 +30,16 @@ namespace SelneRa
 				inHandler(prefab != null ? ResourceEvent.COMPLETE : ResourceEvent.ERROR, inName, prefab, inUserData);
 				return;
 			}
-			Fetch(inName, inHandler, inUserData, inDontCache, delegate(string path) { return File.ReadAllText(path); });
+			Fetch(inName, inHandler, inUserData, inDontCache, delegate(byte[] data, string path) { return new StreamReader(new MemoryStream(data)).ReadToEnd(); });
 		}
 
-		/// <summary>An image file (a local path, relative to the content folder or absolute) as a Texture2D.</summary>
+		/// <summary>An image file (a local path, relative to the content folder or absolute, or a web address) as a Texture2D.</summary>
 		public static void LoadRaw(string inURL, ResourceEventHandler inHandler, object inUserData = null, bool inDontCache = false)
 		{
-			Fetch(inURL, inHandler, inUserData, inDontCache, delegate(string path)
+			Fetch(inURL, inHandler, inUserData, inDontCache, delegate(byte[] data, string path)
 			{
 				Texture2D texture = new Texture2D(2, 2);
-				if (!texture.LoadImage(File.ReadAllBytes(path)))
+				if (!texture.LoadImage(data))
 					throw new InvalidDataException("not an image: " + path);
 				texture.name = Path.GetFileNameWithoutExtension(path);
 				return texture;
@@ -71,7 +71,7 @@ namespace SelneRa
 				OnLevelLoadedEvent(inLevelName);
 		}
 
-		static void Fetch(string inURL, ResourceEventHandler inHandler, object inUserData, bool inDontCache, Func<string, object> inRead)
+		static void Fetch(string inURL, ResourceEventHandler inHandler, object inUserData, bool inDontCache, Func<byte[], string, object> inRead)
 		{
 			string path = GetPath(inURL);
 			object content;
@@ -80,7 +80,8 @@ namespace SelneRa
 				inHandler(ResourceEvent.COMPLETE, inURL, content, inUserData);
 				return;
 			}
-			if (path == null || !File.Exists(path))
+			WWW web = path != null && path.Contains("://") ? new WWW(path) : null;
+			if (path == null || (web == null ? !File.Exists(path) : web.error != null))
 			{
 				CGDebug.LogError("ResourceManager: not found: " + inURL);
 				inHandler(ResourceEvent.ERROR, inURL, null, inUserData);
@@ -88,12 +89,12 @@ namespace SelneRa
 			}
 			try
 			{
-				content = inRead(path);
+				content = inRead(web != null ? web.bytes : File.ReadAllBytes(path), path);
 			}
 			catch (Exception e)
 			{
 				CGDebug.LogError("ResourceManager: cannot read " + inURL + ": " + e.Message);
-				inHandler(ResourceEvent.FAILED, inURL, null, inUserData);
+				inHandler(e is InvalidDataException ? ResourceEvent.ERROR : ResourceEvent.FAILED, inURL, null, inUserData);
 				return;
 			}
 			if (!inDontCache)
@@ -101,13 +102,15 @@ namespace SelneRa
 			inHandler(ResourceEvent.COMPLETE, inURL, content, inUserData);
 		}
 
-		/// <summary>The local file an address names, or null for an empty or remote one (never fetched).</summary>
+		/// <summary>The local file an address names, the address itself for a web one, or null for an empty or other one.</summary>
 		static string GetPath(string inURL)
 		{
 			if (string.IsNullOrEmpty(inURL))
 				return null;
 			if (inURL.StartsWith("file://"))
 				inURL = inURL.Substring(7);
+			else if (inURL.StartsWith("http://") || inURL.StartsWith("https://"))
+				return inURL;
 			else if (inURL.Contains("://"))
 				return null;
 			return Path.GetFullPath(Path.Combine(Application.dataPath, inURL));
