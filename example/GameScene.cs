@@ -103,9 +103,10 @@ public class GameScene
 		managers.SetActive(false);
 		managers.AddComponent<InternetReachabilityVerifier>();
 		managers.AddComponent<ConnectivityMonitor>();
-		managers.AddComponent<FacebookManager>();
 		managers.AddComponent<FriendManager>();
-		managers.AddComponent<OneSignalWrapper>();
+		// A kept session signs in at FacebookManager's Awake; its friends then load the buddies.
+		managers.AddComponent<FacebookManager>().OnGetFriends += FriendManager.LoadFBFriends;
+		OneSignalWrapper push = managers.AddComponent<OneSignalWrapper>();
 		managers.AddComponent<NativeShare>();
 		managers.AddComponent<SalePromoManager>();
 		GameObject moreGames = Child(map.gameObject, "Button - More Games");
@@ -114,10 +115,12 @@ public class GameScene
 		UserNotifyManager notices = managers.AddComponent<UserNotifyManager>();
 		notices._Notifies = new UserNotify[] { managers.AddComponent<UserNotifySalePromo>(), managers.AddComponent<UserNotifySonyExperiaReward>(), managers.AddComponent<UserNotifyTournamentRewards>() };
 		managers.SetActive(true);
+		push.Init();
 
 		GameObject console = new GameObject("Console");
 		console.AddComponent<TutorialConsole>();
 		console.AddComponent<AudioConsole>()._Settings = audioPanel;
+		ResourceManager.LoadLevel("main");
 		return scene;
 	}
 

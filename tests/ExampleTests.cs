@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using Facebook.Unity;
+using SelneRa;
 using UnityEngine;
 using Xunit;
 
@@ -23,5 +27,30 @@ public class ExampleTests
 		Assert.Contains("Console: tutorial compete :True", EngineHost.Log);
 		Program.Input("wait 2");
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+	}
+
+	[Fact]
+	public void BootSignsInTheRunsAccountLoadsBuddiesAndStartsPush()
+	{
+		EngineHost.Reset();
+		string data = Path.GetTempFileName();
+		File.WriteAllText(data, "{\"facebook\":{\"id\":\"me\",\"name\":\"Me\",\"friends\":{\"f1\":\"Ann\"}},\"buddies\":[{\"_UUID\":\"f1\",\"_BuddyCode\":\"B1\"},{\"_UUID\":\"x\"}]}");
+		Environment.SetEnvironmentVariable("GAME_SERVER_DATA", data);
+		GameServer.Reload();
+		try
+		{
+			GameScene.Load(States.CareerMap);
+			Assert.True(FacebookManager.pIsLoggedIn);
+			Assert.Equal("B1", Assert.Single(FriendManager.pInstance.pFriends)._BuddyCode);
+			Assert.Equal("me", OneSignal.Tags["FacebookPlayers"]);
+			Assert.Equal(OneSignal.PlayerId, PlayerPrefs.GetString("OneSignalID"));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_DATA", null);
+			GameServer.Reload();
+			FB.SetAccount(null, null, null);
+			File.Delete(data);
+		}
 	}
 }

@@ -1,7 +1,9 @@
 // Stand-in for the Facebook SDK (Facebook.Unity.FB): not the service; an in-process account set by the run or test.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Facebook.Unity
 {
@@ -31,8 +33,16 @@ namespace Facebook.Unity
 			AccessToken.CurrentAccessToken = null;
 		}
 
+		// A session kept from an earlier run: the "facebook" account {"id","name","friends":{id:name}} in the file env GAME_SERVER_DATA names, if any.
 		public static void Init(Action onInit = null)
 		{
+			string path = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
+			JToken account = !string.IsNullOrEmpty(path) && File.Exists(path) ? JObject.Parse(File.ReadAllText(path))["facebook"] : null;
+			if (account != null)
+			{
+				SetAccount((string)account["id"], (string)account["name"], account["friends"] == null ? null : account["friends"].ToObject<Dictionary<string, string>>());
+				LogInWithReadPermissions();
+			}
 			if (onInit != null)
 				onInit();
 		}

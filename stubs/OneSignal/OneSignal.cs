@@ -56,7 +56,7 @@ public class OneSignal
 		return builder;
 	}
 
-	// The stand-in writes no log of its own.
+	// The stand-in logs the tags it is sent, whatever the level.
 	public static void SetLogLevel(LOG_LEVEL logLevel, LOG_LEVEL visualLevel)
 	{
 	}
@@ -71,6 +71,7 @@ public class OneSignal
 
 	public static void SendTag(string tagName, string tagValue)
 	{
+		UnityEngine.Debug.Log("OneSignal: tag " + tagName + " = " + tagValue);
 		Tags[tagName] = tagValue;
 	}
 
