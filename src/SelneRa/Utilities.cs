@@ -33,15 +33,13 @@ namespace SelneRa
 			}
 		}
 
-		/// <summary>This install's id: made once, then kept in PlayerPrefs.</summary>
+		/// <summary>This install's id: made once, then kept in the file UUID of the install's data folder.</summary>
 		public static string GetUUID()
 		{
-			if (!PlayerPrefs.HasKey(UUIDKey))
-			{
-				PlayerPrefs.SetString(UUIDKey, Guid.NewGuid().ToString());
-				PlayerPrefs.Save();
-			}
-			return PlayerPrefs.GetString(UUIDKey);
+			string path = Path.Combine(Application.persistentDataPath, UUIDKey);
+			if (!File.Exists(path))
+				File.WriteAllText(path, Guid.NewGuid().ToString());
+			return File.ReadAllText(path).Trim();
 		}
 	}
 }
