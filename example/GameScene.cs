@@ -60,8 +60,14 @@ public class GameScene
 		UiTournament tournament = Panel<UiTournament>(gui._StatePanels, "Panel - Tournament");
 		tournament._PlayerTemplateWidget = PrefabParts.LeaderboardRow(tournament.gameObject, "Row - Player").gameObject;
 		tournament._NewRankWidget = Child(tournament.gameObject, "New Rank");
+		tournament._PlayButton = Child(tournament.gameObject, "Button - Play").AddComponent<UIButton>();
+		tournament._BackButton = Child(tournament.gameObject, "Button - Tournament Back").AddComponent<UIButton>();
+		tournament._FilterButtons = new UIButton[3];
+		for(int i = 0; i < 3; i++)
+			tournament._FilterButtons[i] = Child(tournament.gameObject, "Button - " + (TournamentFilterType)i).AddComponent<UIButton>();
 		UiTournamentMenu board = scene.pTournamentMenu = Child(tournament.gameObject, "Leaderboard").AddComponent<UiTournamentMenu>();
 		board._TournamentUI = tournament;
+		tournament._TournamentMenu = board;
 		board._ScrollView = Child(board.gameObject, "Scroll View").AddComponent<UIScrollView>();
 		board._TemplateWidget = PrefabParts.LeaderboardRow(board.gameObject, "Row").gameObject;
 		board._TemplateWidget.AddComponent<CGWidget>();
@@ -89,6 +95,7 @@ public class GameScene
 		matchSelect.panel = scene.pMatchSelectPanel;
 		matchSelect.singlePlayerLogic = singlePlayer;
 		BlitzPreMatchLogic preMatch = states.AddComponent<BlitzPreMatchLogic>();
+		preMatch._TournamentPanel = tournament;
 		BlitzLogic blitz = states.AddComponent<BlitzLogic>();
 		blitz.match = scene.pMatch;
 		blitz._PauseMenu = pause;

@@ -22,6 +22,7 @@ public class UiTournamentMenu : CGUIMenu
 			mLeaderboardList = leaderboard;
 			mMaxItems = mLeaderboardList.Count;
 		}
+		leaderboard = mLeaderboardList;
 
 		// Set when the player's UUID appears in the list. It decides between the player row and
 		// the unranked row, and whether the "NotificationSet" key is cleared.
@@ -88,6 +89,7 @@ public class UiTournamentMenu : CGUIMenu
 		}
 		
 
+		ClearMenu();
 		// Only the visible rows plus the buffer rows are built. With 20 entries, 8 visible and 2
 		// buffer, widgets 0 to 9 are created, and SetNextItemInMenu reuses them while scrolling.
 		for(int i = 0; i < mItemsInMenu + _BufferItemsCount; i++)

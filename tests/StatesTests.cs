@@ -161,6 +161,7 @@ public class StatesTests
 			Assert.Empty(LocalNotifications.Scheduled);
 			Run(2f, 0.5f);
 
+			GameServer.Offline = true;
 			BlitzLogic.Instance.ConnectionLost();
 			Frame();
 			Assert.True(BlitzLogic.Instance.blitzTimerPanel == null);
@@ -175,7 +176,47 @@ public class StatesTests
 			AssertReminderIn(23);
 			NoExceptions();
 		}
-		finally { Application.dataPath = content; }
+		finally { Application.dataPath = content; GameServer.Offline = false; }
+	}
+
+	// The server stand-in answers with inData, read from a GAME_SERVER_DATA file as in a run.
+	internal static void ServerData(object inData)
+	{
+		string path = Path.GetTempFileName();
+		File.WriteAllText(path, Newtonsoft.Json.JsonConvert.SerializeObject(inData));
+		Environment.SetEnvironmentVariable("GAME_SERVER_DATA", path);
+		GameServer.Reload();
+		Environment.SetEnvironmentVariable("GAME_SERVER_DATA", null);
+	}
+
+	[Fact]
+	public void LobbyListsServerStandingsByFilterAndPlaysRound()
+	{
+		EngineHost.Reset();
+		string me = SelneRa.Utilities.GetUUID();
+		List<LBEntry> world = Enumerable.Range(1, 7).Select(i => new LBEntry { member = i == 4 ? me : "p" + i, score = 80 - 10 * i, rank = i }).ToList();
+		ServerData(new { leaderboard = new { World = world, Country = world.Skip(2).Take(3) } });
+		try
+		{
+			GameScene s = Load(States.BlitzPreMatch);
+			Func<IEnumerable<string>> rows = () => s.pTournamentMenu._ScrollView.GetComponentsInChildren<UiLeaderboardItem>().Select(r => r._Name.text);
+			Frame();
+			Assert.Equal(world.Select(e => e.member), rows());
+			Assert.Equal(4, BlitzLogic.Instance._BlitzPreMatchLogic.pPlayerRank);
+			Click("Button - Country");
+			s.pTournamentMenu.PopulateItems(null);
+			Frame();
+			Assert.Equal(new[] { "p3", me, "p5" }, rows());
+			Click("Button - Tournament Back");
+			Assert.IsType<CareerMapLogic>(Current(s));
+			s.pStateMachine.ChangeState(States.BlitzPreMatch);
+			Click("Button - Play");
+			Run(4f, 0.5f);
+			Assert.False(s.pTournamentMenu._TournamentUI.isShown);
+			Assert.Equal("2", BlitzLogic.Instance.blitzTimerPanel._RankLabel.text);
+			NoExceptions();
+		}
+		finally { ServerData(new { }); }
 	}
 
 	static string Challenge(string inId, string inState, double inExpiry, double inCompletion = 0)

@@ -36,6 +36,14 @@ public class CGUIMenu : MonoBehaviour
 		return go;
 	}
 
+	/// <summary>Removes the rows, so the menu fills again from its first row.</summary>
+	public void ClearMenu()
+	{
+		foreach(CGWidget widget in mWidgets)
+			Destroy(widget.gameObject);
+		mWidgets.Clear();
+	}
+
 	void LateUpdate()
 	{
 		int count = mWidgets.Count;

@@ -25,6 +25,12 @@ public class BlitzTimerPanel : GuiPanel
 		UpdateLabels();
 	}
 
+	protected override void OnShown()
+	{
+		base.OnShown();
+		CGDebug.Log("Round rank: " + GetPlayerEntry().rank, CGDebug.Mask.Tournament);
+	}
+
 	public override void Update()
 	{
 		base.Update();

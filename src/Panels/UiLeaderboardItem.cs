@@ -1,3 +1,4 @@
+using SelneRa;
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +19,7 @@ public class UiLeaderboardItem : MonoBehaviour
 			_Name.text = inEntry.member;
 		if(_Score != null)
 			_Score.text = inEntry.score.ToString();
+		CGDebug.Log(name + ": " + inEntry.rank + " " + inEntry.member + " " + inEntry.score, CGDebug.Mask.Tournament);
 	}
 
 	/// <summary>Clears the row before it shows another entry.</summary>

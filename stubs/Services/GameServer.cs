@@ -10,6 +10,9 @@ public static class GameServer
 	static bool mLoaded;
 	static string mChallengesJson = "[]";
 	static string mBuddiesJson = "[]";
+	// The tournament's standings {"World":[...],"Country":[...],"Friends":[...]} (LBEntry arrays) and last week's
+	// {"leaders":[...],"award":"Coins|500"} (no award when the player has none), from "leaderboard" and "lastWeek".
+	static JObject mLeaderboard = new JObject(), mLastWeek = new JObject();
 
 	// While true every request fails.
 	public static bool Offline;
@@ -33,10 +36,13 @@ public static class GameServer
 	{
 		mLoaded = true;
 		mChallengesJson = mBuddiesJson = "[]";
+		mLeaderboard = mLastWeek = new JObject();
 		string path = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
 		if (string.IsNullOrEmpty(path) || !File.Exists(path))
 			return;
 		JObject data = JObject.Parse(File.ReadAllText(path));
+		mLeaderboard = (JObject)data["leaderboard"] ?? mLeaderboard;
+		mLastWeek = (JObject)data["lastWeek"] ?? mLastWeek;
 		if (data["challenges"] != null)
 			mChallengesJson = data["challenges"].ToString(Formatting.None);
 		if (data["buddies"] != null)
@@ -58,6 +64,21 @@ public static class GameServer
 		}
 		json = ChallengesJson;
 		return true;
+	}
+
+	// The standings under one filter (World, Country, Friends) as a JSON array.
+	public static bool GetLeaderboard(string inFilter, out string json)
+	{
+		Load();
+		json = Offline ? "Server unreachable" : (mLeaderboard[inFilter] ?? new JArray()).ToString(Formatting.None);
+		return !Offline;
+	}
+
+	public static bool GetLastWeek(out string json)
+	{
+		Load();
+		json = Offline ? "Server unreachable" : mLastWeek.ToString(Formatting.None);
+		return !Offline;
 	}
 
 	// The buddies whose Facebook id (_UUID) is in the JSON array facebookIdsJson.
