@@ -116,8 +116,11 @@ public class GuiTests
 	public void WeeklyRewardShowsLeadersAndCollectsCoins()
 	{
 		EngineHost.Reset();
-		Scene();
-		UserNotifyTournamentRewards notice = Reward("Coins|500");
+		StatesTests.ServerData(new { lastWeek = new { leaders = new[] { E("w1", 900, 1), E("w2", 800, 2) }, award = "Coins|500" } });
+		GameScene.Load(States.Home);
+		EngineHost.Frame();
+		StatesTests.ServerData(new { });
+		UserNotifyTournamentRewards notice = UnityEngine.Object.FindObjectOfType<UserNotifyTournamentRewards>();
 		UiTournamentRewards panel = UnityEngine.Object.FindObjectOfType<UiTournamentRewards>();
 		Assert.True(panel.isShown);
 		Assert.False(GuiManager.Instance._StallPanel.isShown);
