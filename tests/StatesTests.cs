@@ -65,9 +65,10 @@ public class StatesTests
 		AudioController.Instance.DisableAudio = false;
 		Assert.True(Menu);
 
-		Click("Button - Match 1");
+		Assert.Equal("2", s.pMatchSelectPanel._MatchButtons[1].GetComponentInChildren<UILabel>().text);
+		Click("Button - Match 2");
 		Assert.IsType<SinglePlayerLogic>(Current(s));
-		Assert.Equal(0, StageManager.currentMatch);
+		Assert.Equal(1, StageManager.currentMatch);
 		Assert.Equal(MatchData.Type.Career, StageManager.CurrentMatchType);
 		Assert.True(StageManager.shouldIntroduceStage);
 		Run(1f);

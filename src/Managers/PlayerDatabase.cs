@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using SelneRa;
 
 /// <summary>
-/// The player's progress on the career matches, kept in the account data: each match's best score.
-/// A stage's first match is open; each next one opens once the one before has a score.
+/// The career matches of the current stage; every one of them can be picked.
 /// </summary>
 public class PlayerDatabase
 {
@@ -16,15 +14,8 @@ public class PlayerDatabase
 		{
 			MatchInfo info = new MatchInfo();
 			info.matchID = match.id;
-			info.score = AccountManager.GetInt(GetScoreKey(match.stage, match.id), 0);
-			info.unlocked = infos.Count == 0 || infos[infos.Count - 1].score > 0;
 			infos.Add(info);
 		}
 		return infos.ToArray();
-	}
-
-	static string GetScoreKey(Stage inStage, int inMatchID)
-	{
-		return "MatchScore_" + inStage + "_" + inMatchID;
 	}
 }

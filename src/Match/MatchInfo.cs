@@ -1,10 +1,8 @@
 /// <summary>
-/// The player's progress on one match of a stage, as the match select screen shows it.
+/// One match of a stage, as the match select screen shows it.
 /// </summary>
 [System.Serializable]
 public class MatchInfo
 {
 	public int matchID;
-	public int score;
-	public bool unlocked;
 }

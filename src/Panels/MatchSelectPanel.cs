@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The match picker of a stage: one button a match of StageManager.CurrentStageMatchInfo showing
-/// its score (and the friends stuck there); an unlocked match's button raises
+/// its number (and the friends stuck there); a match's button raises
 /// OnMatchButtonPressed(matchID), back raises OnBackButtonPressed.
 /// </summary>
 public class MatchSelectPanel : GuiPanel
@@ -54,7 +54,7 @@ public class MatchSelectPanel : GuiPanel
 			_MatchButtons[i].gameObject.SetActive(used);
 			if(!used)
 				continue;
-			string text = mMatches[i].score.ToString();
+			string text = (mMatches[i].matchID + 1).ToString();
 			if(mMatchSocialInfo != null)
 			{
 				foreach(MatchSocialInfo social in mMatchSocialInfo)
@@ -69,7 +69,7 @@ public class MatchSelectPanel : GuiPanel
 
 	private void OnMatchClicked(int inSlot)
 	{
-		if(mMatches == null || inSlot >= mMatches.Length || !mMatches[inSlot].unlocked)
+		if(mMatches == null || inSlot >= mMatches.Length)
 			return;
 		if(OnMatchButtonPressed != null)
 			OnMatchButtonPressed(mMatches[inSlot].matchID);
