@@ -33,8 +33,8 @@ public class ScenarioData : ScriptableObject
 	}
 		
 	/// <summary>
-	/// Looks up a scenario in the current stage. An out-of-range scenarioID falls back to 0,
-	/// checked against the match's own scenarios list even when reading from the first quest round.
+	/// Looks up a scenario in the current stage, from the first quest round when the match has one.
+	/// An out-of-range scenarioID falls back to 0.
 	/// Any exception is logged and the plain list is tried instead.
 	/// </summary>
 	public static ScenarioData GetScenarioData(int matchID, int scenarioID)
@@ -49,7 +49,7 @@ public class ScenarioData : ScriptableObject
 			
 			if(match != null && match._QuestData != null && match._QuestData._RoundData != null && match._QuestData._RoundData.Count > 0)
 			{
-				if (scenarioID > data[matchID].scenarios.Count - 1) {
+				if (scenarioID > match._QuestData._RoundData[0]._Scenarios.Count - 1) {
 				scenarioID = 0;
 				}
 				return match._QuestData._RoundData[0]._Scenarios[scenarioID];

@@ -118,11 +118,11 @@ public class MatchTests
 	public void ScenarioLookUp()
 	{
 		EngineHost.Reset();
-		MatchData q = Match(MT.Career, 0, 3, Round(QT.SHOOT, 4, 2), Round(QT.TIMER, 0, 5)), plain = Match(MT.Career, 1, 1);
+		MatchData q = Match(MT.Career, 0, 2, Round(QT.SHOOT, 4, 3), Round(QT.TIMER, 0, 5)), plain = Match(MT.Career, 1, 1);
 		var ml = Scene(plain, q);
 		var r0 = q._QuestData._RoundData[0]._Scenarios;
 		Func<int, int, ScenarioData> get = ScenarioData.GetScenarioData;
-		Equal(new[] { r0[1], r0[0], q.scenarios[2], plain.scenarios[0] }, new[] { get(0, 1), get(0, 9), get(0, 2), get(1, 3) });
+		Equal(new[] { r0[1], r0[0], r0[2], plain.scenarios[0] }, new[] { get(0, 1), get(0, 9), get(0, 2), get(1, 3) });
 		ml.Initialize(q);
 		var s = SM.matchStateData;
 		Equal((4, r0, r0[0]), (s.ScenariosPerMatch, s.GetScenarios(), SM.Instance.GetScenarioData()));
@@ -133,7 +133,7 @@ public class MatchTests
 		SM.CurrentMatchType = MT.FREEKICK;
 		Equal((1, plain.scenarios), (s.ScenariosPerMatch, s.GetScenarios()));
 		SM.CurrentMatchType = MT.Challenge;
-		Equal((3, q.scenarios), (s.ScenariosPerMatch, s.GetScenarios()));
+		Equal((2, q.scenarios), (s.ScenariosPerMatch, s.GetScenarios()));
 		var at = new[] { (-9f, 9f), (1f, 2f), (3f, .5f), (3f, 1f) };
 		Equal(new[] { 1.68, 0.81, 0.95, 0.69 }, Array.ConvertAll(at, p => Math.Round(SSR.CalcScoringDistance(new Vector2(p.Item1, p.Item2)), 2)));
 		Equal(10f, q.scenarios[0].PlayerDistance);
