@@ -269,7 +269,8 @@ public class MatchScoreRecord
 			RecordMulligan(scoreRecord);
 			
 			RoundData rd = QuestManager.Instance.GetRoundData();
-			rd.RecordRoundsMulligan(scoreRecord);			
+			if(rd != null)
+				rd.RecordRoundsMulligan(scoreRecord);			
 			
 			if(QuestManager.Instance.GetRoundData() != null)
 			{

@@ -265,7 +265,8 @@ public class MatchStateData
 				this.matchScoreRecord.RecordMulligan(scenarioRecord);
 					
 				RoundData rd = QuestManager.Instance.GetRoundData();
-				rd.RecordRoundsMulligan(scenarioRecord);
+				if(rd != null)
+					rd.RecordRoundsMulligan(scenarioRecord);
 			}
 		} 
 		else {

@@ -82,6 +82,9 @@ public class MatchTests
 		Equal((3, true), (r.mulligans.Count, Logged("couldn't find")));
 		s.ResetMulligan(); s.UndoMulligan();
 		False(s.CanMulligan(true));
+		s = Play(Match(MT.Blitz, 0, 1)); // no quest rounds
+		Goal(s, 0, 1, 1); s.DoMulligan(true, true); s.ResetMulligan(); s.DoMulligan(true, false);
+		Equal(2, s.matchScoreRecord.mulligans.Count);
 	}
 
 	[Fact]
