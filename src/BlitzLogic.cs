@@ -190,6 +190,9 @@ public class BlitzLogic : StateBase
 
 			ScheduleLocalNotication();
 
+            if( _PauseMenu.isShown )
+                _PauseMenu.Hide(true);
+
             // The round-over panel is created once and kept for later calls.
             if (mRoundOverUi == null)
             {
@@ -202,9 +205,6 @@ public class BlitzLogic : StateBase
                     mRoundOverUi.transform.localPosition = Vector3.zero;
                     mRoundOverUi.transform.localScale = Vector3.one;
 
-					if( _PauseMenu.isShown )
-						_PauseMenu.Hide(true);
-                    
                     mRoundOverUi.Show(true);
                 }
 
@@ -217,7 +217,8 @@ public class BlitzLogic : StateBase
                 int newRank = blitzTimerPanel.GetPlayerEntry().rank;
                 // A lower rank number is the better one, so a drop from the rank stored when the
                 // countdown finished counts as an improvement.
-                mRoundOverUi.ShowRoundOver(newRank < mPlayerRankBeforeMatch);
+                _NewRankAchieved = newRank < mPlayerRankBeforeMatch;
+                mRoundOverUi.ShowRoundOver(_NewRankAchieved);
             }
         }
     }
@@ -272,15 +273,16 @@ public class BlitzLogic : StateBase
             GameObject.Destroy(blitzTimerPanel.gameObject);
         }
 
-        if (mRoundOverUi != null)
-        {
-            GameObject.Destroy(mRoundOverUi.gameObject);
-        }
-
         if (match != null)
         {
             match.EndMatch();
         }       
+
+        // After EndMatch, which shows the round-over panel.
+        if (mRoundOverUi != null)
+        {
+            GameObject.Destroy(mRoundOverUi.gameObject);
+        }
     }
 	public void HandleExitGame()
 	{

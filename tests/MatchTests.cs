@@ -176,7 +176,8 @@ public class MatchTests
 		EngineHost.Frame();
 		MatchLogic.StageLoaded -= onLoad;
 		Equal((1, 120f, true, false), (loaded, SM.matchStateData.TimeRemaining, BlitzLogic.Instance.blitzTimerPanel.isShown, QuestTimer.pStartTimer));
-		EngineHost.Run(3.1f); True(QuestTimer.pStartTimer);
+		EngineHost.Run(2f); Equal(120f, SM.matchStateData.TimeRemaining); // no clock in the countdown
+		EngineHost.Run(1.1f); True(QuestTimer.pStartTimer);
 		scene.pMatch.EndMatch();
 		Equal(1, PlayerPrefs.GetInt("Adjust_TournamentRoundPlayed"));
 		scene.pStateMachine.ChangeState(States.BlitzPreMatch);

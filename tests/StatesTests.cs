@@ -127,7 +127,7 @@ public class StatesTests
 		Assert.True(hud == null);
 		UiTournamentRoundOver roundOver = Object.FindObjectOfType<UiTournamentRoundOver>();
 		Assert.True(roundOver.isShown);
-		Assert.True(roundOver._RankImproved.activeSelf);
+		Assert.True(roundOver._RankImproved.activeSelf && blitz._NewRankAchieved);
 		Assert.False(blitz._PauseMenu.isShown);
 		Assert.True(PlayerPrefs.HasKey("NotificationSet"));
 
@@ -141,6 +141,13 @@ public class StatesTests
 		Assert.IsType<BlitzPreMatchLogic>(Current(s));
 		Assert.Null(StageManager.GetBlitzMatchData());
 		Assert.Null(Object.FindObjectOfType<ShotFeedbackPanel>());
+		// The next round: the kept round-over panel shows again, over no pause menu.
+		s.pStateMachine.ChangeState(States.Blitz);
+		Run(4f, 0.5f);
+		blitz._PauseMenu.Show(false);
+		Run(121f, 0.5f);
+		Assert.True(roundOver.isShown && !blitz._NewRankAchieved);
+		Assert.False(blitz._PauseMenu.isShown);
 		NoExceptions();
 	}
 
@@ -166,6 +173,7 @@ public class StatesTests
 			Frame();
 			Assert.True(BlitzLogic.Instance.blitzTimerPanel == null);
 			BlitzLogic.Instance.HandleExitGame();
+			Assert.Null(Object.FindObjectOfType<UiTournamentRoundOver>());
 			Assert.IsType<BlitzPreMatchLogic>(Current(s));
 			Assert.Equal(2, PlayerPrefs.GetInt("Adjust_TournamentRoundPlayed", 0));
 			Assert.Equal(new[] { "adj2" }, Adjust.Events);

@@ -12,7 +12,7 @@ public class BlitzTimerPanel : GuiPanel
 
 	private bool mClockRunning;
 
-	/// <summary>Shows the HUD and starts the round clock from the full round time.</summary>
+	/// <summary>Shows the HUD at the full round time; the clock runs once the countdown is done.</summary>
 	public void ShowTimer()
 	{
 		if(!isShown)
@@ -20,7 +20,7 @@ public class BlitzTimerPanel : GuiPanel
 		if(StageManager.matchStateData != null)
 		{
 			StageManager.matchStateData.ResetBlitzTime();
-			mClockRunning = true;
+			mClockRunning = QuestTimer.pStartTimer;
 		}
 		UpdateLabels();
 	}
