@@ -55,6 +55,10 @@ public class GameScene
 		UiPlayWithFriends friends = Child(gui._StatePanels.gameObject, "Panel - Play With Friends").AddComponent<UiPlayWithFriends>();
 		friends._InboxTab = Child(friends.gameObject, "Tab - Inbox");
 		friends._FriendsTab = Child(friends.gameObject, "Tab - Friends");
+		friends._InboxGrid = Child(friends._InboxTab, "Grid - Inbox").AddComponent<UIGrid>();
+		friends._ChallengeTemplate = Child(friends.gameObject, "Row - Challenge");
+		friends._ChallengeTemplate.AddComponent<UILabel>();
+		friends._ChallengeTemplate.SetActive(false);
 		friends._BackButton = Child(friends.gameObject, "Button - Friends Back").AddComponent<UIButton>();
 		friends.Hide(false);
 		UiTournament tournament = Panel<UiTournament>(gui._StatePanels, "Panel - Tournament");

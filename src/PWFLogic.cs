@@ -23,6 +23,17 @@ public class PWFLogic : StateBase
 	private List<string> mNotificationChallenges = new List<string>();
 	private CareerMapPanel mMapPanel;
 	
+	protected override void OnAwake()
+	{
+		base.OnAwake();
+		// Clicking the map's alert opens the challenges.
+		UIEventListener.Get(_Notification.gameObject).onClick += (go) =>
+		{
+			_Notification.gameObject.SetActive(false);
+			fsm.ChangeState(States.PWF);
+		};
+	}
+	
 	public void GetChallenges(Action<int> inCallback, CareerMapPanel inMapPanel)
 	{
 		OnChallengesReady = inCallback;

@@ -189,7 +189,7 @@ public class StatesTests
 
 	static string Challenge(string inId, string inState, double inExpiry, double inCompletion = 0)
 	{
-		return Newtonsoft.Json.JsonConvert.SerializeObject(new { ChallengeID = inId, Challenger = "p" + inId, State = inState,
+		return Newtonsoft.Json.JsonConvert.SerializeObject(new { ChallengeID = inId, Challenger = "p" + inId, ChallengerName = "n" + inId, State = inState,
 			ChallengeExpiryTime = DateTime.UtcNow.AddHours(inExpiry), ChallengeCompletionTime = DateTime.UtcNow.AddHours(inCompletion) });
 	}
 
@@ -206,10 +206,17 @@ public class StatesTests
 		Frame();
 		PWFLogic pwf = s.pStateMachine.GetComponent<PWFLogic>();
 		CareerMapPanel map = Object.FindObjectOfType<CareerMapPanel>();
+		// Entering the map fetched them; its alert leads to the inbox.
+		Assert.Equal("You have 2 new challenges!", pwf._Notification._Text.text);
+		Assert.True(Click("Alert - Challenges"));
+		UiPlayWithFriends ui = Object.FindObjectOfType<UiPlayWithFriends>();
+		Assert.True(ui._InboxTab.activeSelf && !ui._FriendsTab.activeSelf && !pwf._Notification.gameObject.activeSelf);
+		Assert.Equal(new[] { "nc1", "nc2", "nc3", "nc4", "nc5" }, ui._InboxGrid.GetComponentsInChildren<UILabel>().Select(l => l.text));
+		Frame();
+		Assert.True(Click("Button - Friends Back"));
 		int count = -1;
 		pwf.GetChallenges(n => count = n, map);
 		Assert.Equal(3, count);
-		Assert.Equal("You have 2 new challenges!", pwf._Notification._Text.text);
 
 		FB.LogInWithReadPermissions(null, null);
 		pwf.GetChallenges(n => count = n, map);
@@ -224,8 +231,7 @@ public class StatesTests
 		Assert.False(pwf._Notification.gameObject.activeSelf);
 
 		s.pStateMachine.ChangeState(States.PWF);
-		UiPlayWithFriends ui = Object.FindObjectOfType<UiPlayWithFriends>();
-		Assert.True(ui._InboxTab.activeSelf && !ui._FriendsTab.activeSelf);
+		Assert.Equal(7, ui._InboxGrid.GetComponentsInChildren<UILabel>().Length);
 		pwf.RemoveChallenge(new CGChallengeData { ChallengeID = "c1" });
 		Assert.DoesNotContain(PWFLogic.mChallenges, c => c.ChallengeID == "c1");
 		Assert.Equal(6, PWFLogic.mChallenges.Count);

@@ -10,6 +10,7 @@ public class UiFriendChallengeNotification : MonoBehaviour
 	public void SetNotificationText(string inText)
 	{
 		_Text.text = inText;
+		SelneRa.CGDebug.Log("Challenge alert: " + inText, SelneRa.CGDebug.Mask.Friends);
 		gameObject.SetActive(true);
 	}
 }

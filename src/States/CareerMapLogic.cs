@@ -1,6 +1,6 @@
 /// <summary>
-/// The career map. Entering shows the map; it stays up under the screens opened from it until
-/// HideUI.
+/// The career map. Entering shows the map and asks PWFLogic for friends' challenges (new ones
+/// show in the map's alert); it stays up under the screens opened from it until HideUI.
 /// </summary>
 public class CareerMapLogic : StateBase
 {
@@ -11,6 +11,7 @@ public class CareerMapLogic : StateBase
 		base.Init();
 		if(_MapPanel != null && !_MapPanel.isShown)
 			_MapPanel.Show(true);
+		fsm.GetComponentInChildren<PWFLogic>().GetChallenges(null, _MapPanel);
 	}
 
 	public void HideUI()
