@@ -148,6 +148,7 @@ public class StatesTests
 		Run(121f, 0.5f);
 		Assert.True(roundOver.isShown && !blitz._NewRankAchieved);
 		Assert.False(blitz._PauseMenu.isShown);
+		Click("Button - Continue");
 		NoExceptions();
 	}
 
