@@ -65,9 +65,10 @@ public class StatesTests
 		AudioController.Instance.DisableAudio = false;
 		Assert.True(Menu);
 
-		Click("Button - Match 1");
+		Assert.Equal("2", s.pMatchSelectPanel._MatchButtons[1].GetComponentInChildren<UILabel>().text);
+		Click("Button - Match 2");
 		Assert.IsType<SinglePlayerLogic>(Current(s));
-		Assert.Equal(0, StageManager.currentMatch);
+		Assert.Equal(1, StageManager.currentMatch);
 		Assert.Equal(MatchData.Type.Career, StageManager.CurrentMatchType);
 		Assert.True(StageManager.shouldIntroduceStage);
 		Run(1f);
@@ -126,7 +127,7 @@ public class StatesTests
 		Assert.True(hud == null);
 		UiTournamentRoundOver roundOver = Object.FindObjectOfType<UiTournamentRoundOver>();
 		Assert.True(roundOver.isShown);
-		Assert.True(roundOver._RankImproved.activeSelf);
+		Assert.True(roundOver._RankImproved.activeSelf && blitz._NewRankAchieved);
 		Assert.False(blitz._PauseMenu.isShown);
 		Assert.True(PlayerPrefs.HasKey("NotificationSet"));
 
@@ -140,6 +141,14 @@ public class StatesTests
 		Assert.IsType<BlitzPreMatchLogic>(Current(s));
 		Assert.Null(StageManager.GetBlitzMatchData());
 		Assert.Null(Object.FindObjectOfType<ShotFeedbackPanel>());
+		// The next round: the kept round-over panel shows again, over no pause menu.
+		s.pStateMachine.ChangeState(States.Blitz);
+		Run(4f, 0.5f);
+		blitz._PauseMenu.Show(false);
+		Run(121f, 0.5f);
+		Assert.True(roundOver.isShown && !blitz._NewRankAchieved);
+		Assert.False(blitz._PauseMenu.isShown);
+		Click("Button - Continue");
 		NoExceptions();
 	}
 
@@ -166,6 +175,7 @@ public class StatesTests
 			Frame();
 			Assert.True(BlitzLogic.Instance.blitzTimerPanel == null);
 			BlitzLogic.Instance.HandleExitGame();
+			Assert.Null(Object.FindObjectOfType<UiTournamentRoundOver>());
 			Assert.IsType<BlitzPreMatchLogic>(Current(s));
 			Assert.Equal(2, PlayerPrefs.GetInt("Adjust_TournamentRoundPlayed", 0));
 			Assert.Equal(new[] { "adj2" }, Adjust.Events);
@@ -214,6 +224,7 @@ public class StatesTests
 			Run(4f, 0.5f);
 			Assert.False(s.pTournamentMenu._TournamentUI.isShown);
 			Assert.Equal("2", BlitzLogic.Instance.blitzTimerPanel._RankLabel.text);
+			s.pStateMachine.ChangeState(States.CareerMap);
 			NoExceptions();
 		}
 		finally { ServerData(new { }); }
@@ -221,7 +232,7 @@ public class StatesTests
 
 	static string Challenge(string inId, string inState, double inExpiry, double inCompletion = 0)
 	{
-		return Newtonsoft.Json.JsonConvert.SerializeObject(new { ChallengeID = inId, Challenger = "p" + inId, State = inState,
+		return Newtonsoft.Json.JsonConvert.SerializeObject(new { ChallengeID = inId, Challenger = "p" + inId, ChallengerName = "n" + inId, State = inState,
 			ChallengeExpiryTime = DateTime.UtcNow.AddHours(inExpiry), ChallengeCompletionTime = DateTime.UtcNow.AddHours(inCompletion) });
 	}
 
@@ -238,10 +249,17 @@ public class StatesTests
 		Frame();
 		PWFLogic pwf = s.pStateMachine.GetComponent<PWFLogic>();
 		CareerMapPanel map = Object.FindObjectOfType<CareerMapPanel>();
+		// Entering the map fetched them; its alert leads to the inbox.
+		Assert.Equal("You have 2 new challenges!", pwf._Notification._Text.text);
+		Assert.True(Click("Alert - Challenges"));
+		UiPlayWithFriends ui = Object.FindObjectOfType<UiPlayWithFriends>();
+		Assert.True(ui._InboxTab.activeSelf && !ui._FriendsTab.activeSelf && !pwf._Notification.gameObject.activeSelf);
+		Assert.Equal(new[] { "nc1", "nc2", "nc3", "nc4", "nc5" }, ui._InboxGrid.GetComponentsInChildren<UILabel>().Select(l => l.text));
+		Frame();
+		Assert.True(Click("Button - Friends Back"));
 		int count = -1;
 		pwf.GetChallenges(n => count = n, map);
 		Assert.Equal(3, count);
-		Assert.Equal("You have 2 new challenges!", pwf._Notification._Text.text);
 
 		FB.LogInWithReadPermissions(null, null);
 		pwf.GetChallenges(n => count = n, map);
@@ -256,8 +274,7 @@ public class StatesTests
 		Assert.False(pwf._Notification.gameObject.activeSelf);
 
 		s.pStateMachine.ChangeState(States.PWF);
-		UiPlayWithFriends ui = Object.FindObjectOfType<UiPlayWithFriends>();
-		Assert.True(ui._InboxTab.activeSelf && !ui._FriendsTab.activeSelf);
+		Assert.Equal(7, ui._InboxGrid.GetComponentsInChildren<UILabel>().Length);
 		pwf.RemoveChallenge(new CGChallengeData { ChallengeID = "c1" });
 		Assert.DoesNotContain(PWFLogic.mChallenges, c => c.ChallengeID == "c1");
 		Assert.Equal(6, PWFLogic.mChallenges.Count);
