@@ -91,6 +91,10 @@ public class FrameworkTests
 		Assert.Equal((2, 120f), (GameDataConfig.GetInt("TournamentNotifID", 0), GameDataConfig.GetFloat("TournamentTime", 0f)));
 		string id = Utilities.GetUUID();
 		Assert.Equal(id, Utilities.GetUUID());
+		// Kept in the install's data folder beyond PlayerPrefs; a new folder is a new install.
+		EngineHost.Reset();
+		Assert.Equal(id, Utilities.GetUUID());
+		EngineHost.Reset();
 		Application.persistentDataPath = null;
 		Assert.NotEqual(id, Utilities.GetUUID());
 		foreach (string key in ("install moregame_title challenge_notification_one challenge_notification_more you offer_ends_in original_value notification_title " +

@@ -33,13 +33,17 @@ namespace SelneRa
 			}
 		}
 
-		/// <summary>This install's id: made once, then kept in the file UUID of the install's data folder.</summary>
+		/// <summary>This install's id: made once and kept in the file UUID of the install's data folder, read once into PlayerPrefs.</summary>
 		public static string GetUUID()
 		{
-			string path = Path.Combine(Application.persistentDataPath, UUIDKey);
-			if (!File.Exists(path))
-				File.WriteAllText(path, Guid.NewGuid().ToString());
-			return File.ReadAllText(path).Trim();
+			if (!PlayerPrefs.HasKey(UUIDKey))
+			{
+				string path = Path.Combine(Application.persistentDataPath, UUIDKey);
+				if (!File.Exists(path))
+					File.WriteAllText(path, Guid.NewGuid().ToString());
+				PlayerPrefs.SetString(UUIDKey, File.ReadAllText(path).Trim());
+			}
+			return PlayerPrefs.GetString(UUIDKey);
 		}
 	}
 }
