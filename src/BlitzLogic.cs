@@ -120,7 +120,8 @@ public class BlitzLogic : StateBase
 
 	void OnCountDownStart()
 	{
-		blitzTimerPanel.ShowTimer();
+		if(blitzTimerPanel != null)
+			blitzTimerPanel.ShowTimer();
 		// The handler removes itself, so it runs only once per countdown start.
 		match.scenarioLogic._Countdown.OnCountDownStart -= OnCountDownStart;
 	}
@@ -212,7 +213,7 @@ public class BlitzLogic : StateBase
 
             // Destroy takes effect at the end of the frame, so the timer panel can still be read
             // here.
-            if (blitzTimerPanel.GetPlayerEntry() != null)
+            if (blitzTimerPanel != null && blitzTimerPanel.GetPlayerEntry() != null)
             {
                 int newRank = blitzTimerPanel.GetPlayerEntry().rank;
                 // A lower rank number is the better one, so a drop from the rank stored when the
@@ -241,9 +242,10 @@ public class BlitzLogic : StateBase
         for (int i = 0; i < Rounds.Length; i++)
         {
             // Each entry in nameToken pairs with the round entry at the same index, written as
-            // facebook|adjust. An empty side skips that service.
-            string facebook = nameToken[i].Split(new char[] { '|' })[0];
-            string adjust = nameToken[i].Split(new char[] { '|' })[1];
+            // facebook|adjust. An empty or missing side skips that service.
+            string[] services = i < nameToken.Length ? nameToken[i].Split(new char[] { '|' }) : new string[0];
+            string facebook = services.Length > 0 ? services[0] : string.Empty;
+            string adjust = services.Length > 1 ? services[1] : string.Empty;
 
             try
             {

@@ -23,6 +23,8 @@ public class UiTournamentMenu : CGUIMenu
 			mMaxItems = mLeaderboardList.Count;
 		}
 		leaderboard = mLeaderboardList;
+		if(leaderboard == null)
+			return;
 
 		// Set when the player's UUID appears in the list. It decides between the player row and
 		// the unranked row, and whether the "NotificationSet" key is cleared.

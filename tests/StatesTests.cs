@@ -153,6 +153,23 @@ public class StatesTests
 	}
 
 	[Fact]
+	public void RoundEndsWithoutTimerPanel()
+	{
+		EngineHost.Reset();
+		GameScene s = Load(States.Blitz);
+		Run(4f, 0.5f);
+		BlitzLogic blitz = BlitzLogic.Instance;
+		Object.Destroy(blitz.blitzTimerPanel.gameObject);
+		blitz.blitzTimerPanel = null;
+		blitz.match.EndMatch();
+		Assert.True(Object.FindObjectOfType<UiTournamentRoundOver>().isShown);
+		Click("Button - Continue");
+		Frame();
+		Assert.IsType<BlitzPreMatchLogic>(Current(s));
+		NoExceptions();
+	}
+
+	[Fact]
 	public void ChallengeRoundBadMilestoneExitAndReminderTimes()
 	{
 		EngineHost.Reset();
@@ -160,7 +177,7 @@ public class StatesTests
 		try
 		{
 			GameScene s = Load(States.BlitzPreMatch);
-			Config("x,2", "Bad|bad,|adj2", DateTime.Now.AddHours(1));
+			Config("x,3,2", "Bad|bad,fb3,|adj2", DateTime.Now.AddHours(1));
 			StageManager.CurrentMatchType = MatchData.Type.Challenge;
 			PlayerPrefs.SetInt("Adjust_TournamentRoundPlayed", 1);
 			Frame();
@@ -209,6 +226,7 @@ public class StatesTests
 		try
 		{
 			GameScene s = Load(States.BlitzPreMatch);
+			s.pTournamentMenu.PopulateItems(null);
 			Func<IEnumerable<string>> rows = () => s.pTournamentMenu._ScrollView.GetComponentsInChildren<UiLeaderboardItem>().Select(r => r._Name.text);
 			Frame();
 			Assert.Equal(world.Select(e => e.member), rows());
