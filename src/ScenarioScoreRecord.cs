@@ -202,7 +202,7 @@ public class ScenarioScoreRecord
 			gestureResult = new GestureResult(o);
 		}
 		
-		List<object> powerupsUsedObj = new List<object>((object[])dic["powerupsUsed"]);
+		List<object> powerupsUsedObj = new List<object>((object[])dic["powerupsUsed"] ?? new object[0]);
 		List<PowerupType> powerupsUsedList = new List<PowerupType>();
 		
 		foreach (object po in powerupsUsedObj)

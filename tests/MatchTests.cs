@@ -100,6 +100,8 @@ public class MatchTests
 		string a = r.ToJson(), g = r.scenarioScores[0].ToJson();
 		Equal(a, new MatchScoreRecord(a).ToJson());
 		Equal(g, new SSR(JSONDeserializer.Get<Dictionary<string, object>>(g)).ToJson());
+		string p = new SSR(2f, new Vector2(0.5f, 1.5f)).ToJson();
+		Empty(new SSR(JSONDeserializer.Get<Dictionary<string, object>>(p)).powerupsUsed);
 	}
 
 	[Fact]
