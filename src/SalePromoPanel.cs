@@ -112,6 +112,10 @@ public class SalePromoPanel : GuiPanel
         {
             SetupItem(SalePromoManager.pSalePromoItem);
         }
+        else
+        {
+            GuiManager.SetStallPanelActive(false);
+        }
 
         // These are static events. OnClose must remove them or they outlive the destroyed panel.
         SelneRa.CGPurchaseManager.OnItemPurchaseStarted += HandleOnItemPurchaseStarted;

@@ -109,16 +109,19 @@ public class UserNotifySalePromo : UserNotify
     }
 
     /// <summary>
-    /// The panel's close event clears mSalePromoOpened, which IsDone waits on.
+    /// The panel's close event clears mSalePromoOpened, which IsDone waits on, and removes its handler.
     /// </summary>
     private void ShowPromoPanel()
     {
         mSalePromoOpened = true;
         SalePromoPanel.ShowSalePromoPanel();
-        SalePromoPanel.OnSalePromoClosed += () =>
+        System.Action onClosed = null;
+        onClosed = () =>
         {
             mSalePromoOpened = false;
+            SalePromoPanel.OnSalePromoClosed -= onClosed;
         };
+        SalePromoPanel.OnSalePromoClosed += onClosed;
     }
 
     public override bool IsDone()

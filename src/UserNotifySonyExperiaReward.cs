@@ -78,7 +78,7 @@ public class UserNotifySonyExperiaReward : UserNotify
     
     public override bool IsDone()
     {
-        return !CanShowPanel() || pItemAwarded;
+        return !CanShowPanel() || pItemAwarded || mPanelClosed;
     }
 
     private bool CanShowPanel()

@@ -98,6 +98,12 @@ public class OffersTests : IDisposable
 			&& Find<SalePromoPanel>() == null && !SalePromoPanel.pIsShowing && CGUI.pCurrentExclusiveUI == null);
 		SendPurchaseFailedEvent(0);
 		Assert.Equal(Localization.Get("purchase_success"), gui.popupPanel._Message.text);
+		SalePromoPanel.ShowSalePromoPanel();
+		Frame();
+		Assert.False(gui._StallPanel.isShown);
+		Click("Button - Close");
+		Run(1.5f);
+		Assert.Null(Find<SalePromoPanel>());
 		NoExceptions();
 	}
 
@@ -109,15 +115,18 @@ public class OffersTests : IDisposable
 		OnSaleEvent = b => sale = b;
 		AccountManager.AddData("SalePromoPurchased-A", 1);
 		string path = StartSale(null);
-		File.WriteAllText(path, Sale(Item("A"), Item("B", prod: "x"), Item("C", "PaidUser"), Item("D", start: T(10)), Item("E", end: T(-10)), Item("F", "FreeUser", end: T(2)), Item("G")));
+		File.WriteAllText(path, Sale(Item("A"), Item("B", prod: "x"), Item("C", "PaidUser"), Item("D", start: T(10)), Item("E", end: T(-10)), Item("F", "FreeUser", end: T(2)), Item("G", end: T(30))));
 		Run(1.1f);
 		Assert.True(sale == true && pSalePromoItem._SaleId == "F" && pInstance.pTimeRemaining is > 0 and <= 120);
 		Run(121, 1f);
 		Assert.False(sale);
 		AccountManager.AddData(UiPurchase.InAppPurchasedKey, 1);
-		Assert.True(IsSalePromoAvailable() && pSalePromoItem._SaleId == "C");
+		Assert.True(IsSalePromoAvailable() && pSalePromoItem._SaleId == "C" && pInstance.pTimeRemaining > 1800);
 		SalePromoPurchased("C");
-		Assert.True(sale == true && pSalePromoItem._SaleId == "G");
+		Assert.True(sale == true && pSalePromoItem._SaleId == "G" && pInstance.pTimeRemaining <= 1800);
+		File.WriteAllText(path, Sale(Item("A"), Item("G", prod: "x")));
+		Run(1.1f);
+		Assert.True(sale == false && pSalePromoItem == null);
 		sale = null;
 		File.WriteAllText(path, Sale(Item("S", start: "2020-01-01")));
 		Run(1.1f);
@@ -177,6 +186,11 @@ public class OffersTests : IDisposable
 		var n = Notify<Xperia>();
 		var p = Find<SonyExperiaPanel>();
 		Assert.True(p._Silhouette.mainTexture != null && !n.IsDone());
+		var offline = new GameObject("Xperia").AddComponent<Xperia>();
+		ConnectivityMonitor.SetInternetState(true);
+		offline.Show();
+		ConnectivityMonitor.SetInternetState(false);
+		Assert.True(offline.IsDone());
 		Click("Button - Claim");
 		Run(1.5f);
 		Assert.True(PlayerPrefs.HasKey(Xperia.AwardedKey) && n.IsDone() && p == null);

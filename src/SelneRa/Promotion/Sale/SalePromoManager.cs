@@ -208,12 +208,13 @@ public class SalePromoManager : MonoBehaviour
 
     public static void SalePromoPurchased(string itemID)
     {
-        // Cleared before reselecting, because IsSalePromoAvailable only changes it on a
-        // time-window check. Items skipped earlier leave it as is.
         OneSignalWrapper.AddTag("PayingSalePacks", "1");
 
         SelneRa.AccountManager.AddData("SalePromoPurchased-" + itemID, 1);
         mCurrentSalePromo = null;
+        // Zero makes pTimeRemaining count down from the end of the offer selected next.
+        if (mInstance != null)
+            mInstance.mTimeRemaining = 0;
 
         if(OnSaleEvent != null)
         {
@@ -223,10 +224,11 @@ public class SalePromoManager : MonoBehaviour
 
     /// <summary>
     /// Walks items in file order. It skips bought, store-unready and wrong-audience items and
-    /// selects the first one inside its window.
+    /// selects the first one inside its window, or none.
     /// </summary>
     public static bool IsSalePromoAvailable()
     {       
+        mCurrentSalePromo = null;
         if(mSalePromoItems != null && mSalePromoItems.Items != null)
         {
             for (int i = 0; i < mSalePromoItems.Items.Length; ++i)
