@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using SelneRa;
+using System.Collections;
 using System.IO;
 
 public class NativeShare : MonoBehaviour
@@ -50,9 +51,18 @@ public class NativeShare : MonoBehaviour
         string screenShotName = "screenshot.png";
         string screenShotPath = Application.persistentDataPath + "/" + screenShotName;
         // On device the relative name resolves under persistentDataPath, matching screenShotPath.
+        // The engine writes the file after the frame, so the old one goes and the share waits for it.
+        File.Delete(screenShotPath);
         Application.CaptureScreenshot(screenShotName);
 
-        Share(text, screenShotPath);
+        mInstance.StartCoroutine(ShareWhenSaved(text, screenShotPath));
+    }
+
+    static IEnumerator ShareWhenSaved(string text, string imagePath)
+    {
+        while (!File.Exists(imagePath))
+            yield return null;
+        Share(text, imagePath);
     }
 
     public static void Share(string shareText, string imagePath = null, string subject = "")

@@ -140,8 +140,14 @@ public class SocialTests
 		Assert.Equal(png, File.ReadAllBytes(path));
 		NativeShare.SendAppInvite("Subj", "Play");
 		Assert.EndsWith("Play https://play.google.com/store/apps/details?id=com.studio.example); setType(text/plain); putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + path + ")); setType(image/png)}, Subj))", AndroidJavaObject.Calls[^1]);
+		string shot = Application.persistentDataPath + "/screenshot.png";
+		File.WriteAllBytes(shot, new byte[1]);
 		NativeShare.ShareScreenshotWithText("Look");
 		Assert.Equal(new[] { "screenshot.png" }, Application.CapturedScreenshots);
+		Assert.DoesNotContain("Look", AndroidJavaObject.Calls[^1]);
+		EngineHost.Frame();
+		EngineHost.Frame();
+		Assert.Empty(File.ReadAllBytes(shot));
 		Assert.EndsWith("Look); setType(text/plain); putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + Application.persistentDataPath + "/screenshot.png)); setType(image/png)}, ))", AndroidJavaObject.Calls[^1]);
 		NativeShare.Share("Hi");
 		Assert.EndsWith("EXTRA_TEXT, Hi); setType(text/plain)}, ))", AndroidJavaObject.Calls[^1]);

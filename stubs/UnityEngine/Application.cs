@@ -35,6 +35,8 @@ namespace UnityEngine
 		public static readonly List<string> CapturedScreenshots = new List<string>();
 
 		public static void OpenURL(string url) { OpenedURLs.Add(url); }
-		public static void CaptureScreenshot(string filename) { CapturedScreenshots.Add(filename); }
+		// Written under persistentDataPath at the end of the frame, as the engine does; blank, as no renderer is here.
+		internal static readonly List<string> sPendingScreenshots = new List<string>();
+		public static void CaptureScreenshot(string filename) { CapturedScreenshots.Add(filename); sPendingScreenshots.Add(filename); }
 	}
 }

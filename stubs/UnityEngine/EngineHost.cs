@@ -36,7 +36,7 @@ namespace UnityEngine
 			Input.sPressed.Clear(); Input.sDown.Clear();
 			PlayerPrefs.DeleteAll();
 			Resources.sBuilt.Clear();
-			Application.OpenedURLs.Clear(); Application.CapturedScreenshots.Clear(); Application.isEditor = false;
+			Application.OpenedURLs.Clear(); Application.CapturedScreenshots.Clear(); Application.sPendingScreenshots.Clear(); Application.isEditor = false;
 			Gizmos.Drawn.Clear(); Gizmos.color = Color.white;
 			GUILayout.Labels.Clear();
 			AndroidJavaObject.Calls.Clear();
@@ -47,7 +47,7 @@ namespace UnityEngine
 			Log.Clear();
 		}
 
-		// One frame: Start, Update, FixedUpdate, LateUpdate, OnGUI, due coroutines and Invokes, then Destroys.
+		// One frame: Start, Update, FixedUpdate, LateUpdate, OnGUI, due coroutines and Invokes, then Destroys and screenshots.
 		public static void Frame(float deltaTime = 1f / 30f)
 		{
 			Time.deltaTime = deltaTime;
@@ -73,6 +73,8 @@ namespace UnityEngine
 				if (sTime >= i.mAt - 1e-4 && sInvokes.Remove(i) && !i.mOwner.mDestroyed) Call(i.mOwner, i.mMethod, null, false);
 			for (int k = 0; k < sPendingDestroy.Count; k++)
 				if (sTime >= sPendingDestroy[k].Value - 1e-4) { Object o = sPendingDestroy[k].Key; sPendingDestroy.RemoveAt(k--); DestroyNow(o); }
+			foreach (string shot in Application.sPendingScreenshots) System.IO.File.WriteAllBytes(System.IO.Path.Combine(Application.persistentDataPath, shot), new byte[0]);
+			Application.sPendingScreenshots.Clear();
 			Input.sDown.Clear();
 		}
 
