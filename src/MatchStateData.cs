@@ -171,7 +171,7 @@ public class MatchStateData
 	public float MaxBlitzTime {
 		get {
 			// Length of the timed mode, from config key "TournamentTime", 120 seconds when unset.
-			return SelneRa.GameDataConfig.GetFloat("TournamentTime", (120.0f));
+			return SelneRa.GameDataConfig.GetFloat("TournamentTime", 120.0f);
 		}
 	}
 	

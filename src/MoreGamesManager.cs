@@ -195,7 +195,7 @@ public class MoreGamesManager : Singleton<MoreGamesManager>
         if(CGUI.pCurrentExclusiveUI == null)
         {
             GuiManager.SetStallPanelActive(true);
-            GameObject obj = GameObject.Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - MoreGames")) as GameObject;
+            GameObject obj = GameObject.Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - MoreGames"));
             MoreGamesPanel mgPanel = obj.GetComponent<MoreGamesPanel>();
             mgPanel.SetUpGame(mMoreGamesItem);
             // Reparented under the overlay panels, then scale and position reset so it appears

@@ -26,7 +26,7 @@ public class ObFloat : BaseBehaviour
 		
 		float timeActive = Time.timeSinceLevelLoad;
 		// One full cycle per second at speed 1; for example, _Speed.x = 0.5 gives a 2 s period.
-		float speed = timeActive * (float) Mathf.PI * 2f;
+		float speed = timeActive * Mathf.PI * 2f;
 		
 		// An axis with zero speed or zero distance stays at its start value.
 		if (_Speed.x != 0f && _Distance.x != 0f)

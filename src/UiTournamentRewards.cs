@@ -45,7 +45,7 @@ public class UiTournamentRewards : GuiPanel
 	{
 		if(ConnectivityMonitor.pIsInternetAvailable)
 		{
-			GameObject go = Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - TournamentLastWinners")) as GameObject;
+			GameObject go = Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - TournamentLastWinners"));
 			go.transform.parent = GuiManager.Instance._OverlayPanels;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = Vector3.zero;

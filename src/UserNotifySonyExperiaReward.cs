@@ -115,7 +115,7 @@ public class UserNotifySonyExperiaReward : UserNotify
     {
         if (inEvent == ResourceEvent.COMPLETE)
         {
-            GameObject instantiatedPanel = GameObject.Instantiate((GameObject)inObject) as GameObject;
+            GameObject instantiatedPanel = GameObject.Instantiate((GameObject)inObject);
             instantiatedPanel.transform.parent = Singleton<GuiManager>.Instance._StatePanels;
             instantiatedPanel.transform.localPosition = Vector3.zero;
             instantiatedPanel.transform.localScale = Vector3.one;

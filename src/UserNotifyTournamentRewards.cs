@@ -51,7 +51,7 @@ public class UserNotifyTournamentRewards : UserNotify
     {
         if (inEvent.Equals(ResourceEvent.COMPLETE))
         {
-            GameObject panel = GameObject.Instantiate((GameObject)inObject) as GameObject;
+            GameObject panel = GameObject.Instantiate((GameObject)inObject);
             panel.transform.parent = Singleton<GuiManager>.Instance._StatePanels;
             panel.transform.localPosition = Vector3.zero;
             panel.transform.localScale = Vector3.one;

@@ -38,7 +38,7 @@ namespace SelneRa
 			
 			if(StageDataList != null)
 			{
-				return StageDataList.Find(item => item.stage == inStage) as StageData;
+				return StageDataList.Find(item => item.stage == inStage);
 			}
 			
 			return null;
