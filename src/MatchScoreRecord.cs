@@ -226,9 +226,7 @@ public class MatchScoreRecord
 			}
 			else if(StageManager.CurrentMatchType==MatchData.Type.Career || StageManager.CurrentMatchType == MatchData.Type.EVENT)
 			{
-				float tempScoreweight = 0.0f;
-				tempScoreweight +=  QuestManager.Instance.GetTotalScenarioScore();
-                this._score = Mathf.RoundToInt(tempScoreweight); 
+				this._score = Mathf.RoundToInt(QuestManager.Instance.GetTotalScenarioScore());
 			}
 			
 			else if (StageManager.CurrentMatchType == MatchData.Type.Challenge) {

@@ -46,8 +46,7 @@ public class MatchStateData
 	public int currentScenario {
 		get { return _currentScenario; }
 		set { 
-			int newValue = value;
-			_currentScenario = Mathf.Max(-1, newValue); 
+			_currentScenario = Mathf.Max(-1, value); 
 		}
 	}
 	

@@ -25,7 +25,6 @@ public class ObLookAt : BaseBehaviour
 		if (mLookAtObject != null)
 		{
 			mLookAtPosition = mLookAtObject.transform.position;
-			mLookAtPosition = new Vector3(mLookAtPosition.x, mLookAtPosition.y, mLookAtPosition.z);
 			transform.LookAt(mLookAtPosition);
 			// The offset rotates in local space after facing the target.
 			transform.Rotate(_OffsetAngle);

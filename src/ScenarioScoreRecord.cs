@@ -24,9 +24,8 @@ public class ScenarioScoreRecord
 			return new Vector2(this.relBallPositionX, this.relBallPositionY);
 		}
 		set {
-			Vector2 position = value;
-			relBallPositionX = position.x;
-			relBallPositionY = position.y;
+			relBallPositionX = value.x;
+			relBallPositionY = value.y;
 		}
 	}
 	
