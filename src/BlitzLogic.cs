@@ -189,7 +189,7 @@ public class BlitzLogic : StateBase
             }
 
 
-			ScheduleLocalNotication();
+			ScheduleLocalNotification();
 
             if( _PauseMenu.isShown )
                 _PauseMenu.Hide(true);
@@ -340,7 +340,7 @@ public class BlitzLogic : StateBase
 	/// <summary>
 	/// This only sets the flag; the notification itself is scheduled when the app loses focus.
 	/// </summary>
-	private static void ScheduleLocalNotication(){
+	private static void ScheduleLocalNotification(){
         PlayerPrefs.SetString("NotificationSet","true");
         PlayerPrefs.Save();
 	}

@@ -7,8 +7,8 @@ public class GestureServer : MonoBehaviour {
 	public PointCloudGestureTemplate Serve() {
 		// Random.Range with int bounds excludes the max, so any template index can come out; with
 		// an empty list there is no valid index.
-		int a = Random.Range(0, recognizer.Templates.Count);
-		return _lastServed = recognizer.Templates[a];
+		int index = Random.Range(0, recognizer.Templates.Count);
+		return _lastServed = recognizer.Templates[index];
 	}
 
 	/// <summary>

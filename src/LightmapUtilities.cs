@@ -7,7 +7,7 @@ public class LightMapUtilities
 	public static void RestoreAll( GameObject inObj)
 	{
 		// find all lightmap stuff on tagged objects, and set the lightmaps accordingly
-		List<LightmapData> temp = new List<LightmapData>();
+		List<LightmapData> lightmaps = new List<LightmapData>();
 
 		List<LightmapParams> lps = new List<LightmapParams>( inObj.GetComponentsInChildren<LightmapParams>() );
 		foreach( LightmapParams lp in lps)
@@ -22,16 +22,16 @@ public class LightMapUtilities
 			r.lightmapScaleOffset = lp.lightmapScaleOffset;
 			
 			// Ensure dynamic lightmap array is long enough, then assign the color
-			while( temp.Count <= lp.lightmapIndex)
-				temp.Add(new LightmapData());
+			while( lightmaps.Count <= lp.lightmapIndex)
+				lightmaps.Add(new LightmapData());
 			
 			// An index of 3 seen first pads the list to four entries, leaving 0 to 2 empty; a
 			// later object with the same index overwrites the color.
-			temp[lp.lightmapIndex].lightmapColor = lp.lightmapFar;		
+			lightmaps[lp.lightmapIndex].lightmapColor = lp.lightmapFar;		
 		}
 
 		// Assign all loaded lightmaps
-		LightmapSettings.lightmaps = temp.ToArray();
+		LightmapSettings.lightmaps = lightmaps.ToArray();
 		// Only color maps are filled, so directional mode is not used.
 		LightmapSettings.lightmapsMode = LightmapsMode.NonDirectional;
 	}

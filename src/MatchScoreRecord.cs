@@ -73,7 +73,7 @@ public class MatchScoreRecord
 	/// </summary>
 	public Dictionary<PowerupType,int> UsedPowerupCount {
 		get {
-			Dictionary<PowerupType,int> pUsePower = new Dictionary<PowerupType, int>();
+			Dictionary<PowerupType,int> usedCount = new Dictionary<PowerupType, int>();
 			
 			foreach(ScenarioScoreRecord scenario in this.scenarioScores)
 			{
@@ -81,10 +81,10 @@ public class MatchScoreRecord
 				{
 					if (t != PowerupType.GoldenBall)
 					{
-						if (pUsePower.ContainsKey(t))
-							pUsePower[t]++;
+						if (usedCount.ContainsKey(t))
+							usedCount[t]++;
 						else
-							pUsePower.Add(t, 1);
+							usedCount.Add(t, 1);
 					}
 				}
 			}
@@ -95,15 +95,15 @@ public class MatchScoreRecord
 				{
 					if (t != PowerupType.GoldenBall)
 					{
-						if (pUsePower.ContainsKey(t))
-							pUsePower[t]++;
+						if (usedCount.ContainsKey(t))
+							usedCount[t]++;
 						else
-							pUsePower.Add(t, 1);
+							usedCount.Add(t, 1);
 					}
 				}
 			}
 		
-			return pUsePower;
+			return usedCount;
 		}
 		// Present so the serializer sees a writable property; any value assigned is dropped.
 		set {
@@ -214,15 +214,15 @@ public class MatchScoreRecord
 		get {
             if (StageManager.CurrentMatchType == MatchData.Type.Blitz)
             {
-				float tempScoreA = (StageManager.CurrentMatchType == MatchData.Type.Blitz) ? MATCH_BASE_SCORE : 0.0f; // add in bonus for completion
+				float score = (StageManager.CurrentMatchType == MatchData.Type.Blitz) ? MATCH_BASE_SCORE : 0.0f; // add in bonus for completion
 				
 				foreach(ScenarioScoreRecord ssr in scenarioScores)
 				{
-					tempScoreA += ssr.score;
+					score += ssr.score;
 				}
-				tempScoreA += (Goals * (StageManager.GetMatch (this.stage, this.matchID).scoreBonus * MATCH_BONUS_MULTIPLIER) / StageManager.GetMatch(this.stage, this.matchID).scenarios.Count);
+				score += (Goals * (StageManager.GetMatch (this.stage, this.matchID).scoreBonus * MATCH_BONUS_MULTIPLIER) / StageManager.GetMatch(this.stage, this.matchID).scenarios.Count);
 				
-				this._score = Mathf.RoundToInt(tempScoreA);
+				this._score = Mathf.RoundToInt(score);
 			}
 			else if(StageManager.CurrentMatchType==MatchData.Type.Career || StageManager.CurrentMatchType == MatchData.Type.EVENT)
 			{

@@ -75,9 +75,9 @@ public class MatchSelectLogic : StateBase
 		fsm.ChangeState(States.CareerMap);
 	}
 
-	void HandleOnDisableAudio (bool obj)
+	void HandleOnDisableAudio (bool disabled)
 	{
-		if(obj)
+		if(disabled)
 		{
 			AudioController.StopAll(1.0f);
 		}

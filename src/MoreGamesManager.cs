@@ -195,14 +195,14 @@ public class MoreGamesManager : Singleton<MoreGamesManager>
         if(CGUI.pCurrentExclusiveUI == null)
         {
             GuiManager.SetStallPanelActive(true);
-            GameObject obj = GameObject.Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - MoreGames"));
-            MoreGamesPanel mgPanel = obj.GetComponent<MoreGamesPanel>();
+            GameObject panel = GameObject.Instantiate(ResourceManager.LoadFromResources<GameObject>("Panel - MoreGames"));
+            MoreGamesPanel mgPanel = panel.GetComponent<MoreGamesPanel>();
             mgPanel.SetUpGame(mMoreGamesItem);
             // Reparented under the overlay panels, then scale and position reset so it appears
             // centered at normal size.
-            obj.transform.parent = GuiManager.Instance._OverlayPanels;
-            obj.transform.localScale = Vector3.one;
-            obj.transform.localPosition = Vector3.zero;
+            panel.transform.parent = GuiManager.Instance._OverlayPanels;
+            panel.transform.localScale = Vector3.one;
+            panel.transform.localPosition = Vector3.zero;
         }
         else
         {

@@ -68,22 +68,22 @@ public class MultiplayerStats
 	/// </summary>
 	public MultiplayerStats (string json, Texture inDefaultProfileIcon)
 	{
-		MultiplayerStats m = JSONDeserializer.Get<MultiplayerStats>(json); 
-		_PlayerId = m._PlayerId;
-		_PlayerName = m._PlayerName;
-		_Country = m._Country;
-		SetProfileIcon(m._IconUrl, inDefaultProfileIcon);
+		MultiplayerStats parsed = JSONDeserializer.Get<MultiplayerStats>(json); 
+		_PlayerId = parsed._PlayerId;
+		_PlayerName = parsed._PlayerName;
+		_Country = parsed._Country;
+		SetProfileIcon(parsed._IconUrl, inDefaultProfileIcon);
 		
-		_TotalMatchesPlayed = m._TotalMatchesPlayed;
-		_TotalMatchesWon = m._TotalMatchesWon;
-		_TotalMatchesTied = m._TotalMatchesTied;
-		_WinningStreak = m._WinningStreak;
+		_TotalMatchesPlayed = parsed._TotalMatchesPlayed;
+		_TotalMatchesWon = parsed._TotalMatchesWon;
+		_TotalMatchesTied = parsed._TotalMatchesTied;
+		_WinningStreak = parsed._WinningStreak;
 		
-		_CurrentLevel = m._CurrentLevel;
-		_Crowns = m._Crowns;
+		_CurrentLevel = parsed._CurrentLevel;
+		_Crowns = parsed._Crowns;
 		
-		_PrevMatchesScores = m._PrevMatchesScores;
-		_UserCustomization = m._UserCustomization;
+		_PrevMatchesScores = parsed._PrevMatchesScores;
+		_UserCustomization = parsed._UserCustomization;
 	}
 	
 	/// <summary>

@@ -47,9 +47,9 @@ public class QuestTimer : Quest
         MatchLogic.OnClimaxActivated -= HandleOnClimaxActivated;
     }
 
-    void HandleOnClimaxActivated(bool obj)
+    void HandleOnClimaxActivated(bool activated)
     {
-        mClimaxActivated = obj;
+        mClimaxActivated = activated;
     }
 
     public override void OnUpdate()

@@ -13,7 +13,7 @@ public class SalePromoItem : MonoBehaviour
 
     SelneRa.Promotion.Sale.SalePromoRewards mReward;
 
-    public void Init(SelneRa.Promotion.Sale.SalePromoRewards inReward, bool isLastIem)
+    public void Init(SelneRa.Promotion.Sale.SalePromoRewards inReward, bool isLastItem)
     {
         mReward = inReward;
 
@@ -28,7 +28,7 @@ public class SalePromoItem : MonoBehaviour
         }
 
         // Hidden on the last row only, so rows read "A + B + C".
-        _PlusSymbol.gameObject.SetActive(isLastIem == false);
+        _PlusSymbol.gameObject.SetActive(isLastItem == false);
         StartCoroutine(FetchIcon());
     }
 
@@ -36,10 +36,10 @@ public class SalePromoItem : MonoBehaviour
     {
         // Unity stops this coroutine if the row is destroyed during the wait.
         yield return new WaitForSeconds(1.0f);
-        SelneRa.ResourceManager.LoadRaw(mReward.IconPath, OnItemtextureLoaded);
+        SelneRa.ResourceManager.LoadRaw(mReward.IconPath, OnItemTextureLoaded);
     }
 
-    void OnItemtextureLoaded(SelneRa.ResourceEvent inEvent, string inURL, object inObject, object inUserData)
+    void OnItemTextureLoaded(SelneRa.ResourceEvent inEvent, string inURL, object inObject, object inUserData)
     {
         // Only a Texture result is applied. Otherwise the template's texture remains.
         if (inEvent == SelneRa.ResourceEvent.COMPLETE && inObject != null && inObject is Texture)
@@ -73,7 +73,7 @@ public class SalePromoPanel : GuiPanel
     /// </summary>
     public static bool pIsShowing = false;
     private float mElapsedTime = 0.0f;
-    private string mOfferEendsText;
+    private string mOfferEndsText;
 
     public static event Action OnSalePromoClosed;
 
@@ -83,7 +83,7 @@ public class SalePromoPanel : GuiPanel
 
         _LoadingCursor.SetActive(false);
         // The trailing space separates the text from the timer.
-        mOfferEendsText = Localization.Get("offer_ends_in") + " ";
+        mOfferEndsText = Localization.Get("offer_ends_in") + " ";
     }
 
     public void Start()
@@ -261,10 +261,10 @@ public class SalePromoPanel : GuiPanel
     IEnumerator FetchIcon()
     {
         yield return new WaitForSeconds(1.0f);
-        SelneRa.ResourceManager.LoadRaw(SalePromoManager.pSalePromoItem._IconPath, OnItemtextureLoaded);
+        SelneRa.ResourceManager.LoadRaw(SalePromoManager.pSalePromoItem._IconPath, OnItemTextureLoaded);
     }
 
-    void OnItemtextureLoaded(SelneRa.ResourceEvent inEvent, string inURL, object inObject, object inUserData)
+    void OnItemTextureLoaded(SelneRa.ResourceEvent inEvent, string inURL, object inObject, object inUserData)
     {
         if (inEvent == SelneRa.ResourceEvent.COMPLETE && inObject != null && inObject is Texture)
         {
@@ -348,16 +348,16 @@ public class SalePromoPanel : GuiPanel
             pIsShowing = true;
 
             GuiManager.SetStallPanelActive(true, false);
-            GameObject panelPrefab = GameObject.Instantiate(SelneRa.ResourceManager.LoadFromResources<GameObject>("Panel - SalePromo"));
-            panelPrefab.transform.parent = GuiManager.Instance._OverlayPanels;
+            GameObject panel = GameObject.Instantiate(SelneRa.ResourceManager.LoadFromResources<GameObject>("Panel - SalePromo"));
+            panel.transform.parent = GuiManager.Instance._OverlayPanels;
 
             // Reparenting keeps the world transform, so scale and position are reset under the
             // overlay.
-            panelPrefab.transform.localScale = Vector3.one;
-            panelPrefab.transform.localPosition = Vector3.zero;
+            panel.transform.localScale = Vector3.one;
+            panel.transform.localPosition = Vector3.zero;
 
-            SalePromoPanel inContentPanel = panelPrefab.GetComponent<SalePromoPanel>();
-            inContentPanel.Show(true);
+            SalePromoPanel promoPanel = panel.GetComponent<SalePromoPanel>();
+            promoPanel.Show(true);
         }
         else
         {
@@ -375,7 +375,7 @@ public class SalePromoPanel : GuiPanel
             mElapsedTime = 0.0f;
 
             // Reads through pInstance, which must exist while the panel is open.
-            _Timer.text = mOfferEendsText + SelneRa.TimeUtilities.GetTimerString(SalePromoManager.pInstance.pTimeRemaining);
+            _Timer.text = mOfferEndsText + SelneRa.TimeUtilities.GetTimerString(SalePromoManager.pInstance.pTimeRemaining);
         }
     }
 }

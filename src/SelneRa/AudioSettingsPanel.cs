@@ -11,20 +11,20 @@ namespace SelneRa
 		{
 			foreach (var category in AudioController.Instance.AudioCategories)
 			{
-				GameObject table =  NGUITools.AddChild(_Table.gameObject, _Template);
+				GameObject row =  NGUITools.AddChild(_Table.gameObject, _Template);
 				// OnVolumeChanged finds the category by this object name, so it must stay equal to
 				// the category name.
-				table.name = category.Name;
-				UISlider slider = table.GetComponent<UISlider>();
+				row.name = category.Name;
+				UISlider slider = row.GetComponent<UISlider>();
 				slider.value = category.Volume;
-				Transform temp = table.transform.Find("Name");
-				UILabel label = temp.GetComponent<UILabel>();
+				Transform child = row.transform.Find("Name");
+				UILabel label = child.GetComponent<UILabel>();
 				label.text = category.Name;
-				temp = table.transform.Find("Percentage");
-				label = temp.GetComponent<UILabel>();
+				child = row.transform.Find("Percentage");
+				label = child.GetComponent<UILabel>();
 				// Volume is a fraction shown as a percentage, so 0.75 shows as "75".
 				label.text = (category.Volume * 100.0f).ToString("G7");
-				table.SetActive(true);
+				row.SetActive(true);
 			}
 		}
 
