@@ -33,7 +33,7 @@ public class SpriteRotator : MonoBehaviour
 
 	void OnEnable ()
 	{
-		_tweenAlpha.ResetTween();
+		_tweenAlpha.ResetToBeginning();
 		_tweenAlpha.enabled = true;
 	}
 

@@ -31,7 +31,7 @@ public class VaultOptionButton : MonoBehaviour
 
     void OnEnable()
     {
-		_tweenAlpha.ResetTween();
+		_tweenAlpha.ResetToBeginning();
 		_tweenAlpha.enabled = true;
 	}
     

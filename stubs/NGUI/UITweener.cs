@@ -57,11 +57,5 @@ public abstract class UITweener : MonoBehaviour
 		OnUpdate(mFactor);
 	}
 
-	// Older NGUI name of ResetToBeginning.
-	public void ResetTween()
-	{
-		ResetToBeginning();
-	}
-
 	protected abstract void OnUpdate(float factor);
 }
